@@ -1,0 +1,40 @@
+using Game.Core;
+using Game.Main.Model;
+using Game.Main.View;
+
+namespace Game.Component
+{
+	/// <summary>
+	/// Toggles the container's lamps; the script type 154 lookup is cached after the first hit.
+	/// </summary>
+	public class AmbulanceLampItem : BaseItem
+	{
+		private AmbulanceContainerItem ambulance;
+
+		public AmbulanceLampItem()
+		{
+		}
+
+		public override void Init(ItemArchiveData data)
+		{
+			base.Init(data);
+		}
+
+		public override void QuicklyTouch(Main.Model.TouchEventData touchEventData)
+		{
+			base.QuicklyTouch(touchEventData);
+			if (ambulance == null)
+			{
+				BaseItem itemByScriptType = Singleton<Scene>.Instance.GetItemByScriptType(154);
+				if (itemByScriptType != null)
+				{
+					ambulance = (AmbulanceContainerItem)itemByScriptType;
+				}
+			}
+			if (ambulance != null)
+			{
+				ambulance.ChangeLampState();
+			}
+		}
+	}
+}
