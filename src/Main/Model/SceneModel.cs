@@ -1,4 +1,5 @@
 using Game.Component;
+using Game.Const;
 using Game.Constant;
 using Game.Core;
 using Game.Manager;
@@ -277,7 +278,7 @@ namespace Game.Main.Model
             for (int i = 0; i < itemConfig.Length; i++)
             {
                 ItemData data = itemConfig[i];
-                if (data.scriptType == (int)ItemScriptType.TYRE && data.tyreId == id)
+                if (data.scriptType == ItemScriptTypeConst.TYRE && data.tyreId == id)
                 {
                     return data;
                 }
@@ -297,7 +298,7 @@ namespace Game.Main.Model
             for (int i = 0; i < itemConfig.Length; i++)
             {
                 ItemData data = itemConfig[i];
-                if (data.scriptType == (int)ItemScriptType.CLOTHING && data.topsId == id)
+                if (data.scriptType == ItemScriptTypeConst.CLOTHING && data.topsId == id)
                 {
                     return data;
                 }
@@ -313,7 +314,7 @@ namespace Game.Main.Model
             for (int i = 0; i < itemConfig.Length; i++)
             {
                 ItemData data = itemConfig[i];
-                if (data.scriptType == (int)ItemScriptType.BABY_CLOTHING && data.topsId == id)
+                if (data.scriptType == ItemScriptTypeConst.BABY_CLOTHING && data.topsId == id)
                 {
                     return data;
                 }
@@ -329,7 +330,7 @@ namespace Game.Main.Model
             for (int i = 0; i < itemConfig.Length; i++)
             {
                 ItemData data = itemConfig[i];
-                if (data.scriptType == (int)ItemScriptType.CLOTHING && data.pantsId == id)
+                if (data.scriptType == ItemScriptTypeConst.CLOTHING && data.pantsId == id)
                 {
                     return data;
                 }
@@ -347,7 +348,7 @@ namespace Game.Main.Model
             for (int i = 0; i < itemConfig.Length; i++)
             {
                 ItemData data = itemConfig[i];
-                if (data.scriptType == (int)ItemScriptType.SHOES && data.shoesId == id)
+                if (data.scriptType == ItemScriptTypeConst.SHOES && data.shoesId == id)
                 {
                     return data;
                 }
@@ -377,7 +378,7 @@ namespace Game.Main.Model
                             {
                                 if (type == RedundantData.DataType.CreateIndex)
                                     data.createIndexs.Remove(relateIndex);
-                                else if (type == RedundantData.DataType.ParentIndex)
+                                else if (type == RedundantData.DataType.CreateParentIndex)
                                     data.createParentIndex = 0;
 
                                 // The list is kept without duplicates, so each map file is
@@ -413,12 +414,12 @@ namespace Game.Main.Model
                         return;
                     }
 
-                    if (!hasElevator && item.itemData.scriptType == (int)ItemScriptType.ELEVATOR)
+                    if (!hasElevator && item.itemData.scriptType == ItemScriptTypeConst.ELEVATOR)
                     {
                         hasElevator = true;
                     }
 
-                    if (!hasAmbulance && item.itemData.scriptType == (int)ItemScriptType.AMBULANCE)
+                    if (!hasAmbulance && item.itemData.scriptType == ItemScriptTypeConst.AMBULANCE)
                     {
                         hasAmbulance = true;
                     }

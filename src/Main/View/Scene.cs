@@ -1,5 +1,4 @@
 using BasicScript;
-using DG.Tweening;
 using Game.Component;
 using Game.Const;
 using Game.Core;
@@ -702,7 +701,7 @@ namespace Game.Main.View
                 var item = items[i];
                 if (model.isEmptyScene)
                 {
-                    if (item.parentItem == null && item.itemData.placeType != ItemPlaceType.None)
+                    if (item.parentItem == null && item.itemData.placeType != PlaceTypeConst.NULL)
                     {
                         item.PutBackPlatform();
                     }
@@ -827,7 +826,7 @@ namespace Game.Main.View
             return null;
         }
 
-        public BaseItem CreateItem(string id, Vector2 pos, int layer)
+        public BaseItem CreateItem(string id, Vector2 pos, int layer = 0)
         {
             ItemData data = model.GetItemData(id);
 

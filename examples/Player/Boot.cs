@@ -1,0 +1,69 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Builds the boot scene that Unity's scene file would hold and starts the game; the Player and the tests call Start.
+/// The UI root "UI" is a screen-space Canvas in pixels: kept at the screen centre with the screen's size, so a UI
+/// object's world position is its screen position (origin bottom-left).
+/// </summary>
+public static class Boot
+{
+    public static void Start(string dataPath, SystemLanguage language = SystemLanguage.English,
+        RuntimePlatform platform = RuntimePlatform.LinuxPlayer, int width = 1280, int height = 720)
+    {
+        // Numbers in saves are written with the current culture; keep it fixed.
+        CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+        EngineHost.persistentDataPath = dataPath;
+        EngineHost.systemLanguage = language;
+        EngineHost.platform = platform;
+        EngineHost.SetDisplay(width, height);
+        EngineHost.Reset();
+
+        Camera camera = new GameObject("Main Camera").AddComponent<Camera>();
+        camera.orthographic = true;
+        camera.orthographicSize = 3.6f;
+        camera.transform.position = new Vector3(0, 0, -10);
+        new GameObject("Light").AddComponent<Light>();
+        new GameObject("UI", typeof(RectTransform), typeof(Canvas));
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+        new GameObject("Client").AddComponent<Client>();
+    }
+
+    static readonly string[] Codes =
+    {
+        "af", "Afrikaans", "ar", "Arabic", "eu", "Basque", "be", "Belarusian", "bg", "Bulgarian", "ca", "Catalan", "cs", "Czech",
+        "da", "Danish", "nl", "Dutch", "en", "English", "et", "Estonian", "fo", "Faroese", "fi", "Finnish", "fr", "French",
+        "de", "German", "el", "Greek", "he", "Hebrew", "hu", "Hungarian", "is", "Icelandic", "id", "Indonesian", "it", "Italian",
+        "ja", "Japanese", "ko", "Korean", "lv", "Latvian", "lt", "Lithuanian", "nb", "Norwegian", "nn", "Norwegian", "no", "Norwegian",
+        "pl", "Polish", "pt", "Portuguese", "ro", "Romanian", "ru", "Russian", "sh", "SerboCroatian", "sr", "SerboCroatian",
+        "hr", "SerboCroatian", "sk", "Slovak", "sl", "Slovenian", "es", "Spanish", "sv", "Swedish", "th", "Thai", "tr", "Turkish",
+        "uk", "Ukrainian", "vi", "Vietnamese"
+    };
+
+    /// <summary>A LANG value such as de_DE.UTF-8 or zh_TW as the SystemLanguage Unity would report.</summary>
+    public static SystemLanguage Language(string lang)
+    {
+        if (string.IsNullOrEmpty(lang) || lang == "C" || lang == "POSIX" || lang.StartsWith("C.")) return SystemLanguage.English;
+        string[] p = lang.Split('.', '@')[0].Split('_', '-');
+        string code = p[0].ToLowerInvariant(), region = p.Length > 1 ? p[1].ToUpperInvariant() : "";
+        if (code == "zh")
+            return region == "TW" || region == "HK" || region == "MO" || region == "HANT" ? SystemLanguage.ChineseTraditional
+                : region == "" ? SystemLanguage.Chinese : SystemLanguage.ChineseSimplified;
+        int i = Array.IndexOf(Codes, code);
+        return i >= 0 && i % 2 == 0 ? Enum.Parse<SystemLanguage>(Codes[i + 1]) : SystemLanguage.Unknown;
+    }
+
+    /// <summary>android, ios or standalone (Linux).</summary>
+    public static RuntimePlatform Platform(string name)
+    {
+        switch (name)
+        {
+            case "android": return RuntimePlatform.Android;
+            case "ios": return RuntimePlatform.IPhonePlayer;
+            case "standalone": return RuntimePlatform.LinuxPlayer;
+            default: throw new ArgumentException("platform must be android, ios or standalone: " + name);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BasicScript
+{
+    public enum PlatformType
+    {
+        IOS,
+        ANDROID,
+        Standalone
+    }
+}

@@ -1,0 +1,9 @@
+namespace Game.Component
+{
+	public class DynamoItem : BaseItem
+	{
+		public DynamoItem()
+		{
+		}
+	}
+}

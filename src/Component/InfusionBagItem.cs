@@ -1,0 +1,9 @@
+namespace Game.Component
+{
+	public class InfusionBagItem : BaseItem
+	{
+		public InfusionBagItem()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Game.Component
+{
+	public class PackingBoxItem : BaseItem
+	{
+		public PackingBoxItem()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Game.Component
+{
+	public class RopeItem : BaseItem
+	{
+		public RopeItem()
+		{
+		}
+	}
+}

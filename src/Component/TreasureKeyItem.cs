@@ -1,0 +1,9 @@
+namespace Game.Component
+{
+	public class TreasureKeyItem : BaseItem
+	{
+		public TreasureKeyItem()
+		{
+		}
+	}
+}

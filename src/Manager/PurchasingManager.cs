@@ -1,0 +1,8 @@
+using Game.Core;
+
+namespace Game.Manager
+{
+    public class PurchasingManager : Singleton<PurchasingManager>
+    {
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Game.Core;
+using UnityEngine;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Starts the game through the Player's Boot, as a fresh process would: the game's statics are
+    /// cleared first, since a restart in the tests stays in one process.
+    /// </summary>
+    public static class TestGame
+    {
+        public static string NewDataDir()
+        {
+            return Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        }
+
+        public static void Start(string dataDir, SystemLanguage language = SystemLanguage.English,
+            RuntimePlatform platform = RuntimePlatform.LinuxPlayer, int width = 1280, int height = 720)
+        {
+            foreach (Type type in typeof(Client).Assembly.GetTypes())
+            {
+                for (Type t = type.BaseType; t != null; t = t.BaseType)
+                {
+                    if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Singleton<>))
+                    {
+                        t.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                        break;
+                    }
+                }
+            }
+            typeof(GlobalEventSystem).GetField("eventObject", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, new EventObject("GlobalEventSystem"));
+            Boot.Start(dataDir, language, platform, width, height);
+        }
+    }
+}

@@ -1,0 +1,80 @@
+#!/usr/bin/env python3
+"""Writes StreamingAssets/prefabs/config/item.bytes and compose.bytes in ParseUtil's format
+(little-endian; a string is its UTF-8 length as Int32 then the bytes; an array is an Int32
+count then its elements; bool and byte are one byte), in SceneModel's field order.
+Run from the repository root: python3 tools/make_config.py"""
+import os, struct
+
+# (field, kind, default) in the order SceneModel.ParseItemConfig reads them.
+FIELDS = [
+    ('id', 's', ''), ('type', 'b', 0), ('layer', 'b', 0), ('name', 's', ''), ('model', 's', ''),
+    ('scale', 'f', 1.0), ('scriptType', 'b', 0), ('canEat', '?', 0), ('canSit', '?', 0),
+    ('sitType', 'b', 0), ('lieType', 'b', 0), ('placeType', 'i', 0), ('placeAttachType', 'i', 0),
+    ('placeSortType', 'i', 0), ('canPlaceTypes', 'I', []), ('placeAmount', 'i', 0),
+    ('checkDirType', 'b', 0), ('canDrag', '?', 1), ('dragX', 'f', 0.0), ('dragY', 'f', 0.0),
+    ('dragAngle', 'i', 0), ('dragEfc', 's', ''), ('dragSound', 'S', []), ('effect', 's', ''),
+    ('clickSound', 'S', []), ('quicklyClickSound', 'S', []), ('canHold', '?', 0),
+    ('holdX', 'f', 0.0), ('holdY', 'f', 0.0), ('holdAngle', 'i', 0), ('holdFlip', '?', 0),
+    ('canPutHead', '?', 0), ('putHeadX', 'f', 0.0), ('putHeadY', 'f', 0.0), ('putHeadAngle', 'i', 0),
+    ('hideHair', '?', 0), ('hideTops', '?', 0), ('hidePants', '?', 0), ('hideShoes', '?', 0),
+    ('canPutFace', '?', 0), ('putFaceX', 'f', 0.0), ('putFaceY', 'f', 0.0), ('putFaceAngle', 'i', 0),
+    ('canPutBody', '?', 0), ('putBodyX', 'f', 0.0), ('putBodyY', 'f', 0.0), ('putBodyAngle', 'i', 0),
+    ('canPutHand', '?', 0), ('putHandX', 'f', 0.0), ('putHandY', 'f', 0.0), ('putHandAngle', 'i', 0),
+    ('putHandFlip', '?', 0), ('canPutLeg', '?', 0), ('putLegX', 'f', 0.0), ('putLegY', 'f', 0.0),
+    ('putLegAngle', 'i', 0), ('canDestroy', '?', 0), ('headId', 'i', 0), ('hairId', 'i', 0),
+    ('bodyId', 'i', 0), ('topsId', 'i', 0), ('topsIconId', 'i', 0), ('pantsId', 'i', 0),
+    ('shoesId', 'i', 0), ('browId', 'i', 0), ('eyeId', 'i', 0), ('noseId', 'i', 0),
+    ('mouthId', 'i', 0), ('featureId', 'i', 0), ('normalAngle', 'i', 0), ('parentAngleTyes', 'I', []),
+    ('parentAngles', 'I', []), ('hairColor', 'c', (255, 255, 255)), ('bodyColor', 'c', (255, 255, 255)),
+    ('color', 'c', (255, 255, 255)), ('scriptParams', 's', ''), ('createIds', 'S', []),
+    ('createAmount', 'i', 0), ('changeId', 's', ''), ('tyreId', 'b', 0), ('state', 'i', 0),
+    ('canFlip', '?', 0), ('canBurn', '?', 0), ('forceStand', '?', 0), ('collForceFront', '?', 0),
+    ('floatType', 'b', 0), ('floatWaterHeight', 'f', 0.0), ('dontPutOtherScene', '?', 0),
+    ('canTouch', '?', 1), ('lockCamera', '?', 0), ('isPoison', '?', 0), ('holdType', 'b', 0),
+]
+
+# The content set of DESIGN.md; fields left out take the defaults above.
+ITEMS = [
+    dict(id='box', name='Box', model='box', placeType=1, placeAmount=3),
+]
+
+COMPOSE = []  # (id1, id2, id3)
+
+
+def enc(kind, v):
+    if kind == 's':
+        b = v.encode('utf-8')
+        return struct.pack('<i', len(b)) + b
+    if kind == 'b':
+        return struct.pack('<B', v)
+    if kind == '?':
+        return struct.pack('<B', 1 if v else 0)
+    if kind == 'i':
+        return struct.pack('<i', v)
+    if kind == 'f':
+        return struct.pack('<f', v)
+    if kind == 'I':
+        return struct.pack('<i', len(v)) + b''.join(struct.pack('<i', x) for x in v)
+    if kind == 'S':
+        return struct.pack('<i', len(v)) + b''.join(enc('s', x) for x in v)
+    if kind == 'c':
+        return bytes(v)
+
+
+def main():
+    out = os.path.join('StreamingAssets', 'prefabs', 'config')
+    os.makedirs(out, exist_ok=True)
+    data = struct.pack('<i', len(ITEMS))
+    for item in ITEMS:
+        unknown = set(item) - {f[0] for f in FIELDS}
+        assert not unknown, unknown
+        data += b''.join(enc(k, item.get(n, d)) for n, k, d in FIELDS)
+    with open(os.path.join(out, 'item.bytes'), 'wb') as f:
+        f.write(data)
+    data = struct.pack('<i', len(COMPOSE)) + b''.join(enc('s', x) for row in COMPOSE for x in row)
+    with open(os.path.join(out, 'compose.bytes'), 'wb') as f:
+        f.write(data)
+
+
+if __name__ == '__main__':
+    main()
