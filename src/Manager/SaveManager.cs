@@ -7,8 +7,8 @@ namespace Game.Manager
 {
     /// <summary>
     /// The player's saves: one compressed file per floor, the storage box, the elevator, the
-    /// ambulance and the map basic data, under Application.persistentDataPath. Flags go through
-    /// PlayerPrefs.
+    /// ambulance and the map basic data, under Application.persistentDataPath. The lamp flag goes
+    /// through PlayerPrefs.
     /// </summary>
     public class SaveManager : Singleton<SaveManager>
     {
@@ -18,7 +18,6 @@ namespace Game.Manager
         private const string AMBULANCE_FILE = "ambulance.sav";
         private const string MAP_BASIC_FILE = "map_basic.sav";
         private const string MAP_VIEW_LAMP_KEY = "MapViewLampOpen";
-        private const string UNLOCK_KEY = "Unlock";
 
         private void Save(string fileName, string json)
         {
@@ -83,7 +82,7 @@ namespace Game.Manager
         }
 
         /// <summary>
-        /// Removes the archive files; the PlayerPrefs flags (the purchase, the lamp) stay.
+        /// Removes the archive files; the lamp flag and the purchase stay.
         /// </summary>
         public void ClearArchive()
         {
@@ -95,10 +94,12 @@ namespace Game.Manager
             }
         }
 
+        /// <summary>
+        /// Follows the store: only an owned purchase unlocks, whatever is stored here.
+        /// </summary>
         public bool IsUnlock
         {
-            get { return PlayerPrefs.GetInt(UNLOCK_KEY, 0) == 1; }
-            set { PlayerPrefs.SetInt(UNLOCK_KEY, value ? 1 : 0); }
+            get { return Singleton<PurchasingManager>.Instance.isUnlock; }
         }
 
         public bool IsMapViewLampOpen

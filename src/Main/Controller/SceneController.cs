@@ -13,6 +13,7 @@ namespace Game.Main.Controller
     {
         private SceneType curSceneType;
         private BaseView curView;
+        private PurchaseView purchaseView;
         private Scene scene;
         private SceneModel model;
 
@@ -96,8 +97,21 @@ namespace Game.Main.Controller
         {
         }
 
-        public void OCPurchaseView(bool isOpen, bool isAnim)
+        /// <summary>
+        /// Opens or closes the purchase view; isCheckAge starts it at the year-of-birth gate.
+        /// </summary>
+        public void OCPurchaseView(bool isOpen, bool isCheckAge)
         {
+            if (isOpen && purchaseView == null)
+            {
+                purchaseView = new PurchaseView(this, isCheckAge);
+                purchaseView.Open();
+            }
+            else if (!isOpen && purchaseView != null)
+            {
+                purchaseView.Destroy();
+                purchaseView = null;
+            }
         }
 
         public void ClearArchive()
