@@ -1,10 +1,15 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 /// <summary>
 /// The Player: boots the game, then reads commands from standard input, one a line, until quit or the end of input.
 /// Options: --data DIR (else GAME_DATA_PATH, else ./saves), --platform android|ios|standalone, --screen WxH.
+/// Commands: frames N | click PATH | down PATH | up PATH | exit PATH (UI pointer events at the object's centre) |
+/// drag PATH DX (over 10 frames) | touch down|move|up X Y [FINGER] (pixels from the bottom-left; runs one frame) |
+/// type PATH TEXT | focus on|off | dump [PATH] | quit. PATH is a hierarchy path such as UI/MainView/BtnStart.
 /// </summary>
 public static class Program
 {
@@ -52,8 +57,33 @@ public static class Program
                     break;
                 case "quit":
                     return 0;
-                case "click": case "down": case "up": case "exit": case "drag": case "touch": case "type":
-                    Console.WriteLine("not yet: " + w[0]);
+                case "click": case "down": case "up": case "exit":
+                    if (arg == null) Console.WriteLine("usage: " + w[0] + " PATH");
+                    else if (w[0] == "click") EngineHost.Click(arg);
+                    else EngineHost.Pointer(arg, w[0] == "down" ? EventTriggerType.PointerDown
+                        : w[0] == "up" ? EventTriggerType.PointerUp : EventTriggerType.PointerExit);
+                    break;
+                case "drag":
+                    int k = arg == null ? -1 : arg.LastIndexOf(' ');
+                    if (k > 0 && float.TryParse(arg.Substring(k + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float dx))
+                        EngineHost.Drag(arg.Substring(0, k).Trim(), dx);
+                    else Console.WriteLine("usage: drag PATH DX");
+                    break;
+                case "touch":
+                    string[] t = (arg ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    int phase = t.Length == 3 || t.Length == 4 ? Array.IndexOf(new[] { "down", "move", "up" }, t[0]) : -1, finger = 0;
+                    if (phase >= 0 && float.TryParse(t[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+                        && float.TryParse(t[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y) && (t.Length == 3 || int.TryParse(t[3], out finger)))
+                    {
+                        EngineHost.Touch(phase == 0 ? TouchPhase.Began : phase == 1 ? TouchPhase.Moved : TouchPhase.Ended, new Vector2(x, y), finger);
+                        EngineHost.RunFrame();
+                    }
+                    else Console.WriteLine("usage: touch down|move|up X Y [FINGER]");
+                    break;
+                case "type":
+                    string[] p = (arg ?? "").Split(' ', 2);
+                    if (p[0].Length > 0) EngineHost.Type(p[0], p.Length > 1 ? p[1] : "");
+                    else Console.WriteLine("usage: type PATH TEXT");
                     break;
                 default:
                     Console.WriteLine("unknown command: " + line);

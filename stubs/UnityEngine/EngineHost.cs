@@ -1,5 +1,5 @@
-// The host's side of the engine stand-in (no Unity counterpart): settings, the frame loop, input, focus, lookup by path,
-// and Dump, the text that stands in for the renderer. Screen positions are pixels, origin bottom-left: world objects
+// The host's side of the engine stand-in (no Unity counterpart): settings, the frame loop, input (touches, mouse, UI pointer
+// events), focus, lookup by path, and Dump, the text that stands in for the renderer. Screen positions are pixels, origin bottom-left: world objects
 // through Camera.main, UI objects (RectTransform) straight from their world position.
 // Dump line: indent, name, @x,y, then sprite=, color=r,g,b,a (when not opaque white), fill= (when below 1), text="...",
 // hidden (renderer or graphic disabled) and scale=x,y,z (when not 1), where present.
@@ -50,6 +50,7 @@ namespace UnityEngine
             EventSystem.current = null;
             Camera.all.Clear();
             Collider2D.all.Clear();
+            Physics2D.Reset();
             PlayerPrefs.Reload();
             Screen.w = displayW;
             Screen.h = displayH;
@@ -149,6 +150,108 @@ namespace UnityEngine
             Input.mouseNextPos = position;
         }
 
+        // One touch for the next frame: a finger on mobile platforms (it stays held, Stationary, until Ended), else the mouse.
+        public static void Touch(TouchPhase phase, Vector2 pos, int fingerId = 0)
+        {
+            if (Application.isMobilePlatform) Input.Finger(phase, pos, fingerId);
+            else SetMouse(phase < TouchPhase.Ended, pos);
+        }
+
+        // UI pointer events, delivered now as the EventSystem would from a pointer at the object's screen centre, to the
+        // nearest ancestor-or-self with a handler. Each returns whether one took it, else prints why not: not found,
+        // inactive, ui off (EventSystem.current disabled), blocked by PATH (a raycast target drawn above, such as a mask;
+        // not for up and exit, which go to the object pressed or entered), no handler.
+        public static bool Pointer(string path, EventTriggerType type) =>
+            Send(path, type != EventTriggerType.PointerUp && type != EventTriggerType.PointerExit, type);
+        public static bool Click(string path) => Send(path, true, EventTriggerType.PointerDown, EventTriggerType.PointerUp, EventTriggerType.PointerClick);
+        static bool Send(string path, bool raycast, params EventTriggerType[] types)
+        {
+            GameObject g = UITarget(path, out PointerEventData d, raycast);
+            bool any = false;
+            if (g != null)
+                foreach (EventTriggerType t in types) any |= EventSystem.Execute(g, t, d) != null;
+            if (g != null && !any) Console.WriteLine("no handler: " + path);
+            return any;
+        }
+
+        // BeginDrag, then Drag in steps of dx/steps with a frame after each, then EndDrag, to the drag handler above PATH.
+        public static bool Drag(string path, float dx, int steps = 10)
+        {
+            GameObject g = UITarget(path, out PointerEventData d), h = g == null ? null : EventSystem.Handler(g, EventTriggerType.Drag);
+            if (h == null)
+            {
+                if (g != null) Console.WriteLine("no handler: " + path);
+                return false;
+            }
+            d.delta = new Vector2(dx / steps, 0);
+            d.position += d.delta;
+            EventSystem.Execute(h, EventTriggerType.BeginDrag, d);
+            d.dragging = true;
+            for (int i = 0; i < steps; i++)
+            {
+                if (i > 0) d.position += d.delta;
+                EventSystem.Execute(h, EventTriggerType.Drag, d);
+                RunFrame();
+            }
+            EventSystem.Execute(h, EventTriggerType.EndDrag, d);
+            d.dragging = false;
+            return true;
+        }
+
+        // Text typed into the InputField at PATH: text (onValueChanged), then onEndEdit.
+        public static bool Type(string path, string text)
+        {
+            GameObject g = UITarget(path, out _);
+            InputField f = g == null ? null : g.GetComponent<InputField>();
+            if (f == null || !f.isActiveAndEnabled)
+            {
+                if (g != null) Console.WriteLine("no input field: " + path);
+                return false;
+            }
+            f.text = text;
+            f.onEndEdit.Invoke(f.text);
+            return true;
+        }
+
+        static GameObject UITarget(string path, out PointerEventData d, bool raycast = true)
+        {
+            d = null;
+            GameObject g = FindPath(path);
+            EventSystem es = EventSystem.current;
+            string why = g == null ? "not found" : !g.activeInHierarchy ? "inactive" : es == null || !es.isActiveAndEnabled ? "ui off" : null;
+            if (why == null)
+            {
+                d = new PointerEventData(es) { position = ScreenPos(g) };
+                d.pressPosition = d.position;
+                var hits = new List<RaycastResult>();
+                if (raycast) es.RaycastAll(d, hits);
+                GameObject top = hits.Count > 0 ? hits[0].gameObject : null;
+                if (top != null && DrawnAbove(top, g)) why = "blocked by " + string.Join("/", Chain(top.tr).ConvertAll(t => t.name));
+            }
+            if (why == null) return g;
+            Console.WriteLine(why + ": " + path);
+            return null;
+        }
+        // Whether a is drawn after b and is neither b's ancestor nor below it: compare the branches where their chains part.
+        static bool DrawnAbove(GameObject a, GameObject b)
+        {
+            List<Transform> x = Chain(a.tr), y = Chain(b.tr);
+            int i = 0;
+            while (i < x.Count && i < y.Count && x[i] == y[i]) i++;
+            return i < x.Count && i < y.Count && x[i].GetSiblingIndex() > y[i].GetSiblingIndex();
+        }
+        static List<Transform> Chain(Transform t)
+        {
+            var l = new List<Transform>();
+            for (; t != null; t = t.parentT) l.Insert(0, t);
+            return l;
+        }
+        static Vector2 ScreenPos(GameObject g)
+        {
+            Camera cam = Camera.main;
+            return !(g.tr is RectTransform) && cam != null ? cam.WorldToScreenPoint(g.tr.position) : g.tr.position;
+        }
+
         public static void Focus(bool focus)
         {
             foreach (MonoBehaviour b in behaviours.ToArray())
@@ -186,9 +289,7 @@ namespace UnityEngine
         static void Dump(GameObject g, int depth, StringBuilder sb)
         {
             if (!g.active) return;
-            Vector3 p = g.tr.position;
-            Camera cam = Camera.main;
-            if (!(g.tr is RectTransform) && cam != null) p = cam.WorldToScreenPoint(p);
+            Vector2 p = ScreenPos(g);
             sb.Append(' ', depth * 2).Append(g.name).Append(" @").Append(N(p.x)).Append(',').Append(N(p.y));
             var sr = g.GetComponent<SpriteRenderer>();
             var gr = g.GetComponent<Graphic>();

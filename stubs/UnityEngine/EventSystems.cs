@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.EventSystems: event data, EventTrigger entries and the EventSystem's UI raycast.
+// Stand-in for UnityEngine.EventSystems: event data, EventTrigger entries, the EventSystem's UI raycast and event dispatch.
+using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -43,7 +44,7 @@ namespace UnityEngine.EventSystems
 
         public List<Entry> triggers = new List<Entry>();
 
-        void Execute(EventTriggerType id, BaseEventData data)
+        internal void Execute(EventTriggerType id, BaseEventData data)
         {
             foreach (Entry e in triggers.ToArray())
                 if (e.eventID == id) e.callback.Invoke(data);
@@ -78,6 +79,39 @@ namespace UnityEngine.EventSystems
             if (g.tr is RectTransform rt && g.GetComponent<Graphic>() is Graphic gr && gr.enabled && gr.raycastTarget && rt.ScreenRect().Contains(p))
                 l.Add(new RaycastResult { gameObject = g });
             foreach (Transform t in g.tr.children) Hit(t.go, p, l);
+        }
+
+        // ExecuteEvents: the event goes to every handler on the nearest ancestor-or-self of g that has one (Unity's handler
+        // interfaces: an EventTrigger takes every event, a ScrollRect the drag events, a Button the pointer ones); that object or null.
+        internal static GameObject Handler(GameObject g, EventTriggerType t)
+        {
+            for (Transform tr = g.tr; tr != null; tr = tr.parentT)
+                if (tr.go.comps.Exists(c => Handles(c, t))) return tr.go;
+            return null;
+        }
+        static bool Handles(Component c, EventTriggerType t) => c is Behaviour b && !b.destroyed && b.isActiveAndEnabled && (c is EventTrigger
+            || c is ScrollRect && (t == EventTriggerType.BeginDrag || t == EventTriggerType.Drag || t == EventTriggerType.EndDrag)
+            || c is Button && t <= EventTriggerType.PointerClick);
+        internal static GameObject Execute(GameObject g, EventTriggerType t, PointerEventData d)
+        {
+            GameObject h = Handler(g, t);
+            if (h != null)
+                foreach (Component c in h.comps.FindAll(c => Handles(c, t)))
+                    try
+                    {
+                        if (c is ScrollRect s)
+                        {
+                            if (t == EventTriggerType.BeginDrag) s.OnBeginDrag(d);
+                            else if (t == EventTriggerType.Drag) s.OnDrag(d);
+                            else s.OnEndDrag(d);
+                        }
+                        else if (c is EventTrigger e) e.Execute(t, d);
+                    }
+                    catch (Exception x)
+                    {
+                        EngineHost.Report(x);
+                    }
+            return h;
         }
 
         public bool IsPointerOverGameObject() => IsPointerOverGameObject(-1);

@@ -1,4 +1,6 @@
-// Stand-in for Unity's Input and Touch: a per-frame snapshot that the host fills (EngineHost.SetTouches/SetMouse).
+// Stand-in for Unity's Input and Touch: a per-frame snapshot that the host fills (EngineHost.SetTouches/SetMouse/Touch).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -15,6 +17,8 @@ namespace UnityEngine
         internal static Touch[] next = new Touch[0], cur = new Touch[0];
         internal static bool mouseNext, mouseNow, mousePrev;
         internal static Vector3 mouseNextPos, mousePos;
+        // Held fingers: the last phase set by the host, reported once, then Stationary until an Ended.
+        static readonly SortedDictionary<int, Touch> fingers = new SortedDictionary<int, Touch>();
 
         public static int touchCount => cur.Length;
         public static Touch[] touches => (Touch[])cur.Clone();
@@ -24,9 +28,23 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => button == 0 && mouseNow;
         public static bool GetMouseButtonUp(int button) => button == 0 && !mouseNow && mousePrev;
 
+        internal static void Finger(TouchPhase phase, Vector2 pos, int id)
+        {
+            bool held = fingers.TryGetValue(id, out Touch t);
+            fingers[id] = new Touch { fingerId = id, phase = phase, position = pos, deltaPosition = held ? pos - t.position : Vector2.zero };
+        }
+
         internal static void BeginFrame()
         {
-            cur = next;
+            var l = new List<Touch>(next);
+            foreach (int id in new List<int>(fingers.Keys))
+            {
+                Touch t = fingers[id];
+                l.Add(t);
+                if (t.phase >= TouchPhase.Ended) fingers.Remove(id);
+                else fingers[id] = new Touch { fingerId = id, phase = TouchPhase.Stationary, position = t.position };
+            }
+            cur = l.ToArray();
             next = new Touch[0];
             mousePrev = mouseNow;
             mouseNow = mouseNext;
@@ -35,6 +53,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             next = cur = new Touch[0];
+            fingers.Clear();
             mouseNext = mouseNow = mousePrev = false;
             mouseNextPos = mousePos = Vector3.zero;
         }

@@ -80,9 +80,7 @@ namespace UnityEngine
             for (Type t = s.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    Type ft = f.FieldType;
-                    if (f.IsDefined(typeof(NonSerializedAttribute)) || !engine && (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || typeof(Delegate).IsAssignableFrom(ft)
-                        || ft.IsGenericType && ft.GetGenericTypeDefinition() != typeof(List<>))) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute)) || !engine && !GameField(f)) continue;
                     object v = f.GetValue(s);
                     if (v is Object ov) v = map.TryGetValue(ov, out Object r) ? r : ov;
                     else if (v is Events.UnityEventBase) v = Activator.CreateInstance(v.GetType());
@@ -92,6 +90,8 @@ namespace UnityEngine
                 }
             if (s is Behaviour b) ((Behaviour)d).on = b.on;
         }
+        static bool GameField(FieldInfo f) => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !typeof(Delegate).IsAssignableFrom(f.FieldType)
+            && !(f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() != typeof(List<>));
     }
 
     [AttributeUsage(AttributeTargets.Field)]

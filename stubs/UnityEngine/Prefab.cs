@@ -16,7 +16,7 @@ namespace UnityEngine
     //                          rect=w,h (gives it a RectTransform of that size; every object below a RectTransform gets one too).
     //   +Type member=value ... a component of the object above, by simple or full type name (engine or game). Each key names
     //                          a public field or property (case-insensitive): numbers, bool 0/1/true/false, string, enum name,
-    //                          Vector2/Vector3/Color/Quaternion(euler) as x,y[,z[,w]], arrays and List<> as comma lists,
+    //                          Vector2/Vector3 as x,y[,z], Quaternion as euler x,y,z, Color as r,g,b[,a], arrays and List<> as comma lists,
     //                          Sprite as name[:w:h] (world size, default 1x1), AudioClip by name, GameObject or a Component
     //                          type as a path below the object ("" = the object itself).
     // A value runs up to the next " key=", so names and texts may hold spaces, commas and dots ("1001,1,3.5,0", "Main Camera").

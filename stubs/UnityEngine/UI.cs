@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI: Graphic, Image, Text, Button, ScrollRect, InputField (state only; no drawing).
+// Stand-in for UnityEngine.UI (Graphic, Image, Text, Button, ScrollRect, InputField; state only, no drawing) and Canvas.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -22,24 +22,44 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
+    // Takes the pointer events (does nothing with them), so, as in Unity, they stop here and do not reach a parent.
     public class Button : MonoBehaviour { }
 
+    // Setting text fires onValueChanged when it changes; the host's Type also fires onEndEdit.
     public class InputField : MonoBehaviour
     {
-        public string text = "";
+        public class OnChangeEvent : UnityEvent<string> { }
+        public class SubmitEvent : UnityEvent<string> { }
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
+        public SubmitEvent onEndEdit = new SubmitEvent();
+        string t = "";
+        public string text
+        {
+            get => t;
+            set
+            {
+                if (t == (value ?? "")) return;
+                t = value ?? "";
+                onValueChanged.Invoke(t);
+            }
+        }
     }
 
-    // The normalized position maps the content's centre across (content width - view width) and is not clamped;
-    // onValueChanged fires from LateUpdate when the content has moved. Phase 2: inertia and elastic spring-back.
+    // Unrestricted movement. The normalized position maps the content's centre across (content width - view width, the view
+    // being the ScrollRect's own rect) and is not clamped. A drag moves the content by delta.x; LateUpdate tracks the drag
+    // velocity, then lets it decay (decelerationRate per second) while moving the content, and fires onValueChanged when the
+    // content has moved.
     public class ScrollRect : MonoBehaviour
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
 
         public RectTransform content;
-        public bool horizontal = true, vertical;
+        public bool horizontal = true, vertical, inertia = true;
+        public float decelerationRate = 0.135f;
         public Vector2 velocity;
         public ScrollRectEvent onValueChanged = new ScrollRectEvent();
         Vector3 prev;
+        bool dragging;
 
         float Span => content == null ? 0 : content.sizeDelta.x * content.lossyScale.x
             - (transform is RectTransform r ? r.sizeDelta.x : 0) * transform.lossyScale.x;
@@ -57,22 +77,37 @@ namespace UnityEngine.UI
         public Vector2 normalizedPosition => new Vector2(horizontalNormalizedPosition, 0);
         public void StopMovement() => velocity = Vector2.zero;
 
-        public virtual void OnBeginDrag(PointerEventData eventData) => StopMovement();
+        public virtual void OnBeginDrag(PointerEventData eventData)
+        {
+            if (!isActiveAndEnabled) return;
+            StopMovement();
+            dragging = true;
+        }
         public virtual void OnDrag(PointerEventData eventData)
         {
-            if (horizontal && content != null) content.position += new Vector3(eventData.delta.x, 0, 0);
+            if (dragging && isActiveAndEnabled && horizontal && content != null) content.position += new Vector3(eventData.delta.x, 0, 0);
         }
-        public virtual void OnEndDrag(PointerEventData eventData) { }
+        public virtual void OnEndDrag(PointerEventData eventData) => dragging = false;
 
         void OnEnable()
         {
             if (content != null) prev = content.localPosition;
         }
+        void OnDisable() => dragging = false;
         void LateUpdate()
         {
-            if (content == null || content.localPosition == prev) return;
-            prev = content.localPosition;
+            if (content == null) return;
+            const float dt = 1 / 60f;
+            if (!dragging && velocity.x != 0)
+            {
+                velocity.x = inertia ? velocity.x * Mathf.Pow(decelerationRate, dt) : 0;
+                if (Mathf.Abs(velocity.x) < 1) velocity.x = 0;
+                content.localPosition += new Vector3(velocity.x * dt, 0, 0);
+            }
+            if (dragging && inertia) velocity.x = Mathf.Lerp(velocity.x, (content.localPosition.x - prev.x) / dt, dt * 10);
+            if (content.localPosition == prev) return;
             onValueChanged.Invoke(normalizedPosition);
+            prev = content.localPosition;
         }
     }
 }

@@ -1,30 +1,43 @@
-// Stand-in for Unity's WWW: file:// reads now; http(s) fails with an error (phase 2: a real GET).
+// Stand-in for Unity's WWW: file:// reads at once; anything else is a real HTTP GET on a worker (10 s timeout).
 using System;
 using System.IO;
+using System.Net.Http;
 using System.Text;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
     public class WWW : CustomYieldInstruction
     {
         public string url;
+        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public byte[] bytes;
         public string error { get; private set; }
-        public bool isDone { get; private set; }
+        volatile bool done;
+        public bool isDone => done;
 
         public WWW(string url)
         {
             this.url = url;
+            _ = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Load() : Task.Run(Load);
+        }
+        async Task Load()
+        {
             try
             {
                 if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase)) bytes = File.ReadAllBytes(new Uri(url).LocalPath);
-                else error = "Cannot resolve destination host";
+                else
+                {
+                    using HttpResponseMessage r = await http.GetAsync(url);
+                    bytes = await r.Content.ReadAsByteArrayAsync();
+                    if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
+                }
             }
             catch (Exception e)
             {
                 error = e.Message;
             }
-            isDone = true;
+            done = true;
         }
 
         public override bool keepWaiting => !isDone;
