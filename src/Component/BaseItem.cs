@@ -143,9 +143,15 @@ namespace Game.Component
 			return nodes;
 		}
 
-		// Runs once all items exist and the children are attached.
+		// Runs once all items exist and the children are attached: the angle for how it hangs.
 		public virtual void ResetState()
 		{
+			SetAngle(CalculateAngle());
+		}
+
+		private void SetAngle(float angle)
+		{
+			transform.localEulerAngles = new Vector3(0f, 0f, angle);
 		}
 
 		protected virtual void LateUpdate()
@@ -199,14 +205,23 @@ namespace Game.Component
 		}
 
 		/// <summary>
-		/// Hangs item on this one: parent link, child list, transform parent (world pose kept) and
-		/// z-order slot. Placing it at a new position is left to the caller here.
+		/// Hangs item on this one: parent link, child list, transform parent (world position kept),
+		/// z-order slot, and this item's layer and map (a vehicle may put its own zone). With
+		/// updatePosition the item also takes the angle of its attach type.
 		/// </summary>
 		public virtual bool AttachItem(BaseItem item, DepthType depthType, AttachType attachType, bool updatePosition)
 		{
-			if (item == null || item == this)
+			if (item == null)
 			{
 				return false;
+			}
+			// Not on itself or on one of its own children.
+			for (BaseItem p = this; p != null; p = p.parentItem)
+			{
+				if (p == item)
+				{
+					return false;
+				}
 			}
 			if (item.parentItem != null)
 			{
@@ -217,6 +232,11 @@ namespace Game.Component
 			childItems.Add(item);
 			item.transform.SetParent(transform);
 			depthSystem.Add(item.depthSystem, depthType);
+			SetChildItemLayer(item, archiveData.layer, archiveData.mapId);
+			if (updatePosition)
+			{
+				item.SetAngle(item.CalculateAngle());
+			}
 			depthSystem.GetRoot().Sort();
 			return true;
 		}
@@ -277,8 +297,22 @@ namespace Game.Component
 			return data;
 		}
 
+		/// <summary>
+		/// On a floor opened from its prefab: hangs this item on the first platform under its
+		/// position that takes it.
+		/// </summary>
 		public void PutBackPlatform()
 		{
+			RaycastHit2D[] hits = Physics2D.RaycastAll(transform.position, Vector2.zero, 15, 1 << LayerConst.PLATFORM);
+			for (int i = 0; i < hits.Length; i++)
+			{
+				BaseItem item = hits[i].collider.transform.parent.GetComponent<BaseItem>();
+				if (item != null && item.archiveData.layer == archiveData.layer && item.CanPlaceItem(this)
+					&& item.AttachItem(this, DepthType.Ahead, AttachType.Place, true))
+				{
+					return;
+				}
+			}
 		}
 
 		public void DropDown(Vector3 target)
@@ -366,9 +400,14 @@ namespace Game.Component
 			return false;
 		}
 
-		// Runs before the item is packed for a save.
+		// Runs before the item is packed for a save: a boxed item that may not leave its floor keeps
+		// the floor's id, so it comes back out there.
 		public void CheckCanPutOtherScene()
 		{
+			if (itemData.dontPutOtherScene && archiveData.layer == 9 && archiveData.mapId == 0)
+			{
+				archiveData.mapId = Singleton<Scene>.Instance.GetMapId();
+			}
 		}
 
 		public void SetAllCollidersEnabled(bool val)

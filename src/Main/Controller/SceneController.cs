@@ -44,7 +44,14 @@ namespace Game.Main.Controller
             }
             else
             {
-                curView = null;
+                // A floor: its HUD and its map. Touch stays off until OnSceneInitComplete.
+                SetUITouch(false);
+                curView = new SceneView(this);
+                for (int i = 0; i < model.mapConfig.Length; i++)
+                {
+                    if (model.mapConfig[i].id == (int)type)
+                        scene.InitMap(model.mapConfig[i]);
+                }
             }
             if (curView != null)
             {
@@ -95,6 +102,11 @@ namespace Game.Main.Controller
 
         public void SetLockMaskActive(bool val)
         {
+            SceneView view = curView as SceneView;
+            if (view != null)
+            {
+                view.SetLockMaskActive(val);
+            }
         }
 
         /// <summary>
