@@ -35,5 +35,43 @@ namespace Game.Tests
                 .SetValue(null, new EventObject("GlobalEventSystem"));
             Boot.Start(dataDir, language, platform, width, height);
         }
+
+        /// <summary>
+        /// Runs body with a fresh save folder, removed afterwards.
+        /// </summary>
+        public static void InDataDir(Action<string> body)
+        {
+            string dir = NewDataDir();
+            EngineHost.persistentDataPath = dir;
+            try
+            {
+                body(dir);
+            }
+            finally
+            {
+                if (Directory.Exists(dir))
+                    Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// Starts the game and taps Start on the title, as a player does.
+        /// </summary>
+        public static void StartOnMap(string dataDir)
+        {
+            Start(dataDir);
+            EngineHost.RunFrames(30);
+            EngineHost.Click("UI/MainView/BtnStart");
+            EngineHost.RunFrames(60);
+        }
+
+        /// <summary>
+        /// Taps a floor button on the map (BtnSceneC is floor 1) and waits for the floor.
+        /// </summary>
+        public static void OpenFloor(string button)
+        {
+            EngineHost.Click("UI/MapView/ScrollView/Area/" + button + "/Image");
+            EngineHost.RunFrames(120);
+        }
     }
 }

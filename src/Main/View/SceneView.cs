@@ -7,8 +7,7 @@ using UnityEngine.EventSystems;
 namespace Game.Main.View
 {
     /// <summary>
-    /// The floor's HUD: a back button to the map, and the lock mask of a locked floor, whose tap
-    /// opens the purchase view.
+    /// The floor's HUD: a back button to the map, and the lock mask of a locked floor.
     /// </summary>
     public class SceneView : BaseView
     {
@@ -26,11 +25,6 @@ namespace Game.Main.View
         {
             lockMask = GetChild("LockMask").gameObject;
             lockMask.SetActive(isLockMaskActive);
-            UIEventSystem.Get(lockMask).AddEventListener(EventTriggerType.PointerClick, delegate (BaseEventData evt)
-            {
-                Singleton<AudioManager>.Instance.PlaySound("sound_btn_1");
-                clr.OCPurchaseView(true, true);
-            });
             UIEventSystem.Get(GetChild("BtnBack").gameObject).AddEventListener(EventTriggerType.PointerClick, delegate (BaseEventData evt)
             {
                 Singleton<AudioManager>.Instance.PlaySound("sound_btn_1");
