@@ -14,37 +14,6 @@ namespace Game.Tests
 {
     public class FloorTests
     {
-        private static void InDataDir(System.Action<string> body)
-        {
-            string dir = TestGame.NewDataDir();
-            EngineHost.persistentDataPath = dir;
-            try
-            {
-                body(dir);
-            }
-            finally
-            {
-                if (Directory.Exists(dir))
-                    Directory.Delete(dir, true);
-            }
-        }
-
-        private static void StartOnMap(string dir)
-        {
-            TestGame.Start(dir);
-            EngineHost.RunFrames(30);
-            EngineHost.Click("UI/MainView/BtnStart");
-            EngineHost.RunFrames(60);
-        }
-
-        // Opens the floor behind a map button; returns what is drawn of the floor and the box.
-        private static string OpenFloor(string button)
-        {
-            EngineHost.Click("UI/MapView/ScrollView/Area/" + button + "/Image");
-            EngineHost.RunFrames(120);
-            return EngineHost.Dump("Map") + EngineHost.Dump("StorageBox");
-        }
-
         private static void Back()
         {
             EngineHost.Click("UI/SceneView/BtnBack");
@@ -54,10 +23,10 @@ namespace Game.Tests
         [Fact]
         public void FloorComesBackAsItWasLeft()
         {
-            InDataDir(dir =>
+            TestGame.InDataDir(dir =>
             {
-                StartOnMap(dir);
-                OpenFloor("BtnSceneC");
+                TestGame.StartOnMap(dir);
+                TestGame.OpenFloor("BtnSceneC");
                 Assert.Equal(11, EngineHost.FindPath("Map/SceneLayer/Item").transform.childCount);
                 // The cup hangs on the table by its prefab node, the card machine by standing on it.
                 Assert.NotNull(EngineHost.FindPath("Map/SceneLayer/Item/1008.113.table/1009.114.cup"));
@@ -74,15 +43,15 @@ namespace Game.Tests
                 EngineHost.Focus(false);
                 Assert.True(File.Exists(Path.Combine(dir, "map_1.sav")));
                 Back();
-                Assert.Equal(floor, OpenFloor("BtnSceneC"));
-                StartOnMap(dir);
-                Assert.Equal(floor, OpenFloor("BtnSceneC"));
+                Assert.Equal(floor, TestGame.OpenFloor("BtnSceneC"));
+                TestGame.StartOnMap(dir);
+                Assert.Equal(floor, TestGame.OpenFloor("BtnSceneC"));
                 Assert.Equal(25, Singleton<CameraManager>.Instance.GetPosition().x, 3);
 
                 // A damaged save is logged and the floor opens from its prefab; floor 2 is locked.
                 Back();
                 File.WriteAllText(Path.Combine(dir, "map_2.sav"), "damaged");
-                OpenFloor("BtnSceneB");
+                TestGame.OpenFloor("BtnSceneB");
                 Assert.NotNull(EngineHost.FindPath("Map/SceneLayer/Item").transform.GetChild(0).GetComponent<AmbulanceItem>());
                 Assert.True(EngineHost.FindPath("UI/SceneView/LockMask").activeSelf);
                 Assert.Equal(0, EngineHost.Exceptions);
@@ -125,7 +94,7 @@ namespace Game.Tests
         [Fact]
         public void SaveSplitsTheFloorFromTheBoxAndTheVehicles()
         {
-            InDataDir(dir =>
+            TestGame.InDataDir(dir =>
             {
                 SceneModel model = Model();
                 SaveManager save = Singleton<SaveManager>.Instance;
@@ -159,7 +128,7 @@ namespace Game.Tests
         [Fact]
         public void LoadFallsBackToDefaults()
         {
-            InDataDir(dir =>
+            TestGame.InDataDir(dir =>
             {
                 SaveManager save = Singleton<SaveManager>.Instance;
                 for (int step = 0; step < 3; step++)

@@ -12,21 +12,12 @@ namespace Game.Tests
 
         private static void OnMap(System.Action<string> body)
         {
-            string dir = TestGame.NewDataDir();
-            try
+            TestGame.InDataDir(dir =>
             {
-                TestGame.Start(dir);
-                EngineHost.RunFrames(30);
-                EngineHost.Click("UI/MainView/BtnStart");
-                EngineHost.RunFrames(60);
+                TestGame.StartOnMap(dir);
                 body(dir);
                 Assert.Equal(0, EngineHost.Exceptions);
-            }
-            finally
-            {
-                if (Directory.Exists(dir))
-                    Directory.Delete(dir, true);
-            }
+            });
         }
 
         [Fact]

@@ -14,17 +14,11 @@ namespace Game.Tests
         private static void Run(System.Action<string> body, SystemLanguage language = SystemLanguage.English,
             RuntimePlatform platform = RuntimePlatform.LinuxPlayer, int width = 1280, int height = 720)
         {
-            string dir = TestGame.NewDataDir();
-            try
+            TestGame.InDataDir(dir =>
             {
                 TestGame.Start(dir, language, platform, width, height);
                 body(dir);
-            }
-            finally
-            {
-                if (Directory.Exists(dir))
-                    Directory.Delete(dir, true);
-            }
+            });
         }
 
         [Fact]

@@ -66,12 +66,14 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Taps a floor button on the map (BtnSceneC is floor 1) and waits for the floor.
+        /// Taps a floor button on the map (BtnSceneC is floor 1) and waits for the floor; returns
+        /// what is drawn of the floor and the box.
         /// </summary>
-        public static void OpenFloor(string button)
+        public static string OpenFloor(string button)
         {
             EngineHost.Click("UI/MapView/ScrollView/Area/" + button + "/Image");
             EngineHost.RunFrames(120);
+            return EngineHost.Dump("Map") + EngineHost.Dump("StorageBox");
         }
     }
 }
