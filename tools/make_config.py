@@ -34,30 +34,30 @@ FIELDS = [
 ]
 
 # The content set of DESIGN.md; fields left out take the defaults above. placeType 1 is a
-# normal item, 1024 a character. Box items (2xx) need numeric ids: their index is the id.
+# normal item, 1024 a character. Box items are characters (only they can be taken out of the box); their index is the number in the id.
 FIXED = dict(canDrag=0)
 ITEMS = [
     dict(id='101', name='ATM', model='atm', scriptType=52, createIds=['102'], createAmount=3, **FIXED),
     dict(id='102', name='Card', model='card', placeType=1),
-    dict(id='103', name='Alarm lamp', model='alertor', scriptType=166, **FIXED),
-    dict(id='104', name='Card machine', model='bmachine', scriptType=140, placeType=1),
+    dict(id='103', name='Alarm lamp', model='alertor', scriptType=166, dragSound=['sound_alertor'], **FIXED),
+    dict(id='104', name='Card machine', model='bmachine', scriptType=140, placeType=1, scriptParams='143'),
     dict(id='105', name='Card machine screen', model='bmachinedisplayer', scriptType=143, **FIXED),
-    dict(id='106', name='Baby', model='baby', type=1, scriptType=123, placeType=1024, topsId=1),
+    dict(id='106', name='Baby', model='baby', type=1, scriptType=123, placeType=1024, topsId=1, headId=1),
     dict(id='107', name='Crib', model='babybed', scriptType=149, lieType=1, canPlaceTypes=[1, 1024], placeAmount=1, **FIXED),
     dict(id='108', name='Baby top 1', model='babyclothing', scriptType=163, placeType=1, topsId=1, topsIconId=1),
     dict(id='109', name='Baby top 2', model='babyclothing', scriptType=163, placeType=1, topsId=2, topsIconId=2),
     dict(id='110', name='Ambulance', model='ambulance', scriptType=153, scriptParams='2,2,4,30', **FIXED),
-    dict(id='111', name='Ambulance container', model='ambulancecontainer', scriptType=154, canPlaceTypes=[1, 1024], placeAmount=3, **FIXED),
+    dict(id='111', name='Ambulance container', model='ambulancecontainer', scriptType=154, canPlaceTypes=[1, 1024], placeAmount=3, dragSound=['sound_ambulance_lamp'], **FIXED),
     dict(id='112', name='Ambulance lamp button', model='ambulancelamp', scriptType=177, **FIXED),
-    dict(id='113', name='Table', model='table', canPlaceTypes=[1], placeAmount=3, **FIXED),
+    dict(id='113', name='Table', model='table', canPlaceTypes=[1], placeAmount=3),
     dict(id='114', name='Cup', model='cup', placeType=1),
     dict(id='115', name='Plant', model='plant', placeType=1),
     dict(id='116', name='Bench', model='bench', canSit=1, sitType=1, **FIXED),
     dict(id='120', name='Ambulance', model='ambulance', scriptType=153, scriptParams='1,16', **FIXED),
-    dict(id='character1', name='Doctor', model='adult', type=1, scriptType=1, placeType=1024),
-    dict(id='201', name='Ball', model='ball', placeType=1),
-    dict(id='202', name='Bottle', model='bottle', placeType=1),
-    dict(id='203', name='Cup', model='cup', placeType=1),
+    dict(id='character1', name='Doctor', model='adult', type=1, scriptType=1, placeType=1024, topsId=6),
+    dict(id='character2', name='Girl', model='adult', type=1, scriptType=1, placeType=1024, scale=0.6),
+    dict(id='character3', name='Boy', model='adult', type=1, scriptType=1, placeType=1024, scale=0.6),
+    dict(id='character4', name='Kid', model='adult', type=1, scriptType=1, placeType=1024, scale=0.6),
 ]
 
 COMPOSE = []  # (id1, id2, id3)

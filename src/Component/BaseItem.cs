@@ -1,4 +1,6 @@
+using BasicScript.Component;
 using Game.Const;
+using Game.Manager;
 using Game.Main.Model;
 using Game.Main.View;
 using Game.Core;
@@ -43,6 +45,14 @@ namespace Game.Component
 
 		private bool isDestroyed;
 		private bool childRemoved;
+		private const float GRAVITY = 25f;
+		private Vector3 dragOffset;
+		private bool isFalling;
+		private Vector3 fallFrom;
+		private Vector3 fallTo;
+		private float fallTime;
+		private float fallTimer;
+		private AudioPlayer dragAudio;
 
 		public BaseItem()
 		{
@@ -161,14 +171,59 @@ namespace Game.Component
 				childRemoved = false;
 				childItems.RemoveAll(c => c == null || c.isDestroyed);
 			}
+			if (isFalling && !isDrag)
+			{
+				UpdateFall(Time.deltaTime);
+			}
 		}
 
+		// Contacts of this item's colliders: other items (layer 9), platforms (10) and part triggers (12).
 		protected virtual void OnTriggerEnter2D(Collider2D collision)
 		{
+			List<ColliderData> list = GetColls(collision.gameObject.layer);
+			ColliderData data = new ColliderData();
+			data.coll = collision;
+			if (list == itemCompColls)
+			{
+				data.trigger = collision.GetComponent<ItemComponentTrigger>();
+				data.item = data.trigger != null ? data.trigger.owner : null;
+			}
+			else if (list != null && collision.transform.parent != null)
+			{
+				data.item = collision.transform.parent.GetComponent<BaseItem>();
+			}
+			if (data.item == null || data.item == this)
+			{
+				return;
+			}
+			// Two of this item's colliders may touch the same one: the callback runs on the first contact only.
+			bool first = list.FindIndex(c => c.coll == collision) < 0;
+			list.Add(data);
+			if (first && list == itemCompColls)
+			{
+				OnItemCompTriggerEnter(data);
+			}
 		}
 
 		protected virtual void OnTriggerExit2D(Collider2D collision)
 		{
+			List<ColliderData> list = GetColls(collision.gameObject.layer);
+			int i = list == null ? -1 : list.FindIndex(c => c.coll == collision);
+			if (i < 0)
+			{
+				return;
+			}
+			ColliderData data = list[i];
+			list.RemoveAt(i);
+			if (list == itemCompColls && list.FindIndex(c => c.coll == collision) < 0)
+			{
+				OnItemCompTriggerExit(data);
+			}
+		}
+
+		private List<ColliderData> GetColls(int layer)
+		{
+			return layer == LayerConst.ITEM ? itemColls : layer == LayerConst.PLATFORM ? platformColls : layer == LayerConst.ITEM_COMPONENT ? itemCompColls : null;
 		}
 
 		protected virtual void OnItemCompTriggerEnter(ColliderData collData)
@@ -179,35 +234,157 @@ namespace Game.Component
 		{
 		}
 
+		/// <summary>
+		/// A draggable item is picked up: off its parent, to the front of its layer, lifted to the drag z
+		/// at its drag angle. A box item stays in its slot until Scene hands it to the floor.
+		/// </summary>
 		public virtual void TouchDown(TouchEventData touchEventData)
 		{
+			PlaySound(itemData.clickSound);
+			if (!itemData.canDrag)
+			{
+				return;
+			}
+			isDrag = true;
+			isFalling = false;
+			dragOffset = transform.position - touchEventData.curPos + new Vector3(itemData.dragX, itemData.dragY);
+			if (archiveData.layer == 9)
+			{
+				return;
+			}
+			if (parentItem != null)
+			{
+				parentItem.childItems.Remove(this);
+				parentItem = null;
+				attachType = AttachType.Place;
+			}
+			Singleton<Scene>.Instance.AttachItemToLayer(this, archiveData.layer);
+			SetAngle(itemData.dragAngle);
+			TouchMove(touchEventData);
 		}
 
+		// The dragged item follows the finger.
 		public virtual void TouchMove(TouchEventData touchEventData)
 		{
+			if (isDrag)
+			{
+				Vector3 p = touchEventData.curPos + dragOffset;
+				transform.position = new Vector3(p.x, p.y, ZAxisConst.DRAG_ITEM);
+			}
 		}
 
+		/// <summary>
+		/// The drop: a character let go over the open box goes into it; anything else lands by its
+		/// contacts (CheckColls).
+		/// </summary>
 		public virtual void TouchUp(TouchEventData touchEventData)
 		{
+			if (!isDrag)
+			{
+				return;
+			}
+			isDrag = false;
+			RaycastHit2D hit = Physics2D.Raycast(touchEventData.curPos, Vector2.zero, 15, 1 << LayerConst.STORAGE_BOX);
+			if (itemData.scriptType == ItemScriptTypeConst.CHARACTER && hit.collider != null && hit.collider.name != "Floor")
+			{
+				Singleton<Scene>.Instance.AttachItemToLayer(this, 9);
+			}
+			else
+			{
+				CheckColls();
+			}
+			SetAngle(CalculateAngle());
+			depthSystem.GetRoot().Sort();
 		}
 
+		// A tap that ends on the same (not draggable) item.
 		public virtual void TouchUpOnSameItem(TouchEventData touchEventData)
 		{
+			QuicklyTouch(touchEventData);
 		}
 
 		public virtual void QuicklyTouch(TouchEventData touchEventData)
 		{
+			PlaySound(itemData.quicklyClickSound);
 		}
 
-		// Resolves the contacts after a drop.
+		private void PlaySound(string[] sounds)
+		{
+			if (sounds != null && sounds.Length > 0)
+			{
+				Singleton<AudioManager>.Instance.PlaySound(sounds[Random.Range(0, sounds.Length)]);
+			}
+		}
+
+		/// <summary>
+		/// Resolves the contacts after a drop, first taker wins: a character sits on a seat; a part
+		/// trigger's owner may take the item; a platform that accepts it gets it at a free place point;
+		/// an item without a platform that accepts it holds it where it is. Else it falls to the ground.
+		/// </summary>
 		protected virtual void CheckColls()
 		{
+			Vector3 pos = transform.position;
+			for (int i = 0; itemData.scriptType == ItemScriptTypeConst.CHARACTER && i < itemColls.Count; i++)
+			{
+				BaseItem seat = itemColls[i].item;
+				if (seat.CanSit() && seat.AttachItem(this, DepthType.Front, AttachType.Sit, false))
+				{
+					if (seat.itemData.sitType == 3)
+					{
+						SetArchiveDataPosition(seat.GetSitPoint().position);
+						MoveToLocalPosition(Vector3.zero);
+					}
+					else
+					{
+						FreeFall(pos, seat.GetSitPoint().position);
+					}
+					return;
+				}
+			}
+			for (int i = 0; i < itemCompColls.Count; i++)
+			{
+				if (itemCompColls[i].trigger.AttachItem(this))
+				{
+					return;
+				}
+			}
+			for (int i = 0; i < platformColls.Count; i++)
+			{
+				BaseItem item = platformColls[i].item;
+				if (item.CanPlaceOnPlatform(this))
+				{
+					PlacePointData point = CheckPlatform(pos, 10, item.GetPlatform());
+					if (point.result && item.AttachItem(this, DepthType.Ahead, AttachType.Place, true))
+					{
+						FreeFall(pos, point.position);
+						return;
+					}
+				}
+			}
+			for (int i = 0; i < itemColls.Count; i++)
+			{
+				BaseItem item = itemColls[i].item;
+				if (item.GetPlatform() == null && item.CanPlaceItem(this) && item.AttachItem(this, DepthType.Ahead, AttachType.Place, true))
+				{
+					return;
+				}
+			}
+			FreeFall(pos, new Vector3(pos.x, Mathf.Min(pos.y, GetGroundY(pos.y)), pos.z));
+		}
+
+		// The top of the floor's ground (Map/Ground); items let go lower stay where they are.
+		private float GetGroundY(float y)
+		{
+			Transform ground = transform.root.Find("Ground");
+			SpriteRenderer sr = ground != null ? ground.GetComponent<SpriteRenderer>() : null;
+			return sr != null ? sr.bounds.max.y : ground != null ? ground.position.y : y;
 		}
 
 		/// <summary>
 		/// Hangs item on this one: parent link, child list, transform parent (world position kept),
 		/// z-order slot, and this item's layer and map (a vehicle may put its own zone). With
-		/// updatePosition the item also takes the angle of its attach type.
+		/// updatePosition the item also takes the angle of its attach type. Refused only where it would
+		/// hang on itself.
 		/// </summary>
 		public virtual bool AttachItem(BaseItem item, DepthType depthType, AttachType attachType, bool updatePosition)
 		{
@@ -215,7 +392,6 @@ namespace Game.Component
 			{
 				return false;
 			}
-			// Not on itself or on one of its own children.
 			for (BaseItem p = this; p != null; p = p.parentItem)
 			{
 				if (p == item)
@@ -229,6 +405,7 @@ namespace Game.Component
 			}
 			item.parentItem = this;
 			item.attachType = attachType;
+			item.isFalling = false;
 			childItems.Add(item);
 			item.transform.SetParent(transform);
 			depthSystem.Add(item.depthSystem, depthType);
@@ -241,19 +418,33 @@ namespace Game.Component
 			return true;
 		}
 
+		// Whether this item takes children at all.
 		public virtual bool CanAttatchItem()
 		{
 			return itemData.canPlaceTypes != null && itemData.canPlaceTypes.Length > 0;
 		}
 
+		// item's place type is one this item takes, and fewer than placeAmount others are on it.
 		public virtual bool CanPlaceItem(BaseItem item)
 		{
-			return CanAttatchItem() && System.Array.IndexOf(itemData.canPlaceTypes, item.itemData.placeType) >= 0;
+			if (!CanAttatchItem() || System.Array.IndexOf(itemData.canPlaceTypes, item.itemData.placeType) < 0)
+			{
+				return false;
+			}
+			int count = 0;
+			for (int i = 0; i < childItems.Count; i++)
+			{
+				if (childItems[i] != null && childItems[i] != item && !childItems[i].isDestroyed)
+				{
+					count++;
+				}
+			}
+			return itemData.placeAmount <= 0 || count < itemData.placeAmount;
 		}
 
 		protected virtual bool CanPlaceOnPlatform(BaseItem item)
 		{
-			return CanPlaceItem(item);
+			return platformColl != null && platformColl.enabled && CanPlaceItem(item);
 		}
 
 		public virtual bool CanLie()
@@ -271,15 +462,18 @@ namespace Game.Component
 			return itemData.canTouch;
 		}
 
+		// The angle for how it hangs: parentAngles[i] on a parent of type parentAngleTyes[i], else normalAngle.
 		protected virtual int CalculateAngle()
 		{
-			return itemData.normalAngle;
+			int i = parentItem == null || itemData.parentAngleTyes == null ? -1 : System.Array.IndexOf(itemData.parentAngleTyes, parentItem.itemData.type);
+			return i >= 0 && i < itemData.parentAngles.Length ? itemData.parentAngles[i] : itemData.normalAngle;
 		}
 
-		// The sit anchor; the model root until sit points are placed.
+		// The seat's anchor: Model/SitPoint, else the model root.
 		public Transform GetSitPoint()
 		{
-			return model != null ? model : transform;
+			Transform point = model != null ? model.Find("SitPoint") : null;
+			return point != null ? point : model != null ? model : transform;
 		}
 
 		public Collider2D GetPlatform()
@@ -288,13 +482,49 @@ namespace Game.Component
 		}
 
 		/// <summary>
-		/// A free place point on the platform near pos; none is searched yet, so result is false.
+		/// The free place point on the platform nearest pos: n points spread along its length, at its
+		/// middle height, where this item (turned by angle) fits beside the others on it (when
+		/// checkItems); with center only the middle one. No free point: result false.
 		/// </summary>
-		protected PlacePointData CheckPlatform(Vector3 pos, int n, Collider2D platform, bool a = false, bool b = false, float angle = 0f)
+		protected PlacePointData CheckPlatform(Vector3 pos, int n, Collider2D platform, bool checkItems = true, bool center = false, float angle = 0f)
 		{
 			PlacePointData data = new PlacePointData();
 			data.position = pos;
+			if (platform == null || !platform.enabled)
+			{
+				return data;
+			}
+			Bounds b = platform.bounds;
+			BaseItem owner = platform.transform.parent.GetComponent<BaseItem>();
+			float w = coll == null ? 0f : Mathf.Abs(angle) % 180f == 90f ? coll.bounds.size.y : coll.bounds.size.x;
+			float span = Mathf.Max(0f, b.size.x - w);
+			float best = float.MaxValue;
+			for (int i = 0; i < n; i++)
+			{
+				float x = center || n < 2 ? b.center.x : b.center.x + span * (i / (n - 1f) - 0.5f);
+				if (Mathf.Abs(x - pos.x) < best && !(checkItems && owner != null && owner.IsTaken(this, x, w)))
+				{
+					best = Mathf.Abs(x - pos.x);
+					data.result = true;
+					data.position = new Vector3(x, b.center.y, pos.z);
+				}
+			}
 			return data;
+		}
+
+		// Whether a child other than item covers x, for an item w wide.
+		private bool IsTaken(BaseItem item, float x, float w)
+		{
+			for (int i = 0; i < childItems.Count; i++)
+			{
+				BaseItem c = childItems[i];
+				if (c != null && c != item && !c.isDestroyed && c.coll != null
+					&& Mathf.Abs(c.coll.bounds.center.x - x) < (w + c.coll.bounds.size.x) / 2f)
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		/// <summary>
@@ -307,7 +537,7 @@ namespace Game.Component
 			for (int i = 0; i < hits.Length; i++)
 			{
 				BaseItem item = hits[i].collider.transform.parent.GetComponent<BaseItem>();
-				if (item != null && item.archiveData.layer == archiveData.layer && item.CanPlaceItem(this)
+				if (item != null && item.archiveData.layer == archiveData.layer && item.CanPlaceOnPlatform(this)
 					&& item.AttachItem(this, DepthType.Ahead, AttachType.Place, true))
 				{
 					return;
@@ -315,12 +545,38 @@ namespace Game.Component
 			}
 		}
 
+		// A new item falls from where it was made to target, in front of its layer.
 		public void DropDown(Vector3 target)
 		{
+			FreeFall(transform.position, target);
+			depthSystem.GetRoot().Sort();
 		}
 
+		/// <summary>
+		/// Falls from from to to (world points, kept relative to the parent) under gravity, x evenly;
+		/// a target above is taken at once.
+		/// </summary>
 		protected void FreeFall(Vector3 from, Vector3 to)
 		{
+			Transform p = transform.parent;
+			fallFrom = p != null ? p.InverseTransformPoint(from) : from;
+			fallTo = p != null ? p.InverseTransformPoint(to) : to;
+			fallTime = from.y > to.y ? Mathf.Sqrt(2f * (from.y - to.y) / GRAVITY) : 0f;
+			fallTimer = 0f;
+			isFalling = true;
+			UpdateFall(0f);
+		}
+
+		private void UpdateFall(float dt)
+		{
+			fallTimer += dt;
+			float t = fallTime > 0f ? Mathf.Clamp01(fallTimer / fallTime) : 1f;
+			SetLocalPosition(Mathf.Lerp(fallFrom.x, fallTo.x, t), fallFrom.y + (fallTo.y - fallFrom.y) * t * t);
+			if (t >= 1f)
+			{
+				isFalling = false;
+				SetArchiveDataPosition(transform.position);
+			}
 		}
 
 		protected void SetArchiveDataPosition(Vector3 pos)
@@ -331,6 +587,7 @@ namespace Game.Component
 
 		protected void MoveToLocalPosition(Vector3 localPos)
 		{
+			isFalling = false;
 			SetLocalPosition(localPos.x, localPos.y);
 		}
 
@@ -410,10 +667,16 @@ namespace Game.Component
 			}
 		}
 
+		// The main, platform and part colliders of this item (not those of its children).
 		public void SetAllCollidersEnabled(bool val)
 		{
-			SetColliderEnabled(val);
-			SetPlatformColliderEnable(val);
+			foreach (Collider2D c in GetComponentsInChildren<Collider2D>(true))
+			{
+				if (c.GetComponentInParent<BaseItem>() == this)
+				{
+					c.enabled = val;
+				}
+			}
 		}
 
 		protected void SetColliderEnabled(bool val)
@@ -443,12 +706,24 @@ namespace Game.Component
 			}
 		}
 
+		// The item's drag sound, looped, from an emitter on the item (a running device).
 		protected void PlayDragSound()
 		{
+			string[] sounds = itemData.dragSound;
+			if (sounds != null && sounds.Length > 0)
+			{
+				AudioManager audio = Singleton<AudioManager>.Instance;
+				if (dragAudio == null)
+				{
+					dragAudio = audio.CreateAudioPlayer(transform, true);
+				}
+				audio.PlayAudio(sounds[Random.Range(0, sounds.Length)], true, dragAudio);
+			}
 		}
 
 		protected void StopDragSound()
 		{
+			Singleton<AudioManager>.Instance.StopAudio(dragAudio);
 		}
 
 		/// <summary>

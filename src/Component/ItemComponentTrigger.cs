@@ -1,10 +1,11 @@
+using Game.Const;
 using UnityEngine;
 
 namespace Game.Component
 {
 	/// <summary>
-	/// Marks a part collider (layer 12) of an item, e.g. a character's head or mouth, with the
-	/// owner's callbacks for items touching it or dropped on it.
+	/// Marks a part collider (layer 12) of an item, e.g. a character's head or mouth: an item's collider touching it
+	/// goes to onEnter/onExit, an item dropped on it to onAttach.
 	/// </summary>
 	public class ItemComponentTrigger : MonoBehaviour
 	{
@@ -23,5 +24,40 @@ namespace Game.Component
 		public System.Action<ColliderData> onEnter;
 		public System.Action<ColliderData> onExit;
 		public System.Action<ColliderData> onAttach;
+
+		private void OnTriggerEnter2D(Collider2D collision)
+		{
+			Tell(onEnter, collision);
+		}
+
+		private void OnTriggerExit2D(Collider2D collision)
+		{
+			Tell(onExit, collision);
+		}
+
+		// Only another item's main collider (layer 9, a child of the item) counts.
+		private void Tell(System.Action<ColliderData> callback, Collider2D collision)
+		{
+			if (callback != null && collision.gameObject.layer == LayerConst.ITEM && collision.transform.parent != null)
+			{
+				BaseItem item = collision.transform.parent.GetComponent<BaseItem>();
+				if (item != null && item != owner)
+				{
+					callback(new ColliderData { trigger = this, item = item, coll = collision });
+				}
+			}
+		}
+
+		/// <summary>
+		/// An item let go on this part: the owner may take it; true when it did.
+		/// </summary>
+		public bool AttachItem(BaseItem item)
+		{
+			if (onAttach != null && item != owner)
+			{
+				onAttach(new ColliderData { trigger = this, item = item, coll = GetComponent<Collider2D>() });
+			}
+			return item.parentItem == owner && owner != null;
+		}
 	}
 }

@@ -2,16 +2,22 @@ using UnityEngine;
 
 namespace Game.Component.Character
 {
+	/// <summary>
+	/// A character's head sprite, at its z step (the baby gives -2).
+	/// </summary>
 	public class Head
 	{
 		public Transform transform;
-		// The number the character passes (the baby gives -2).
-		private int n;
 
-		public Head(Transform transform, int n)
+		public Head(Transform transform, int z)
 		{
 			this.transform = transform;
-			this.n = n;
+			Body.SetZ(transform, z);
+		}
+
+		public void SetHead(Transform src)
+		{
+			Body.SetSprite(transform, src);
 		}
 	}
 }
