@@ -13,11 +13,11 @@ namespace Game.Manager
     {
         public const string UNLOCK_ALL = "unlock_all";
 
-        public bool isUnlock;
+        public bool IsUnlock { get; private set; }
 
         public PurchasingManager()
         {
-            isUnlock = AppStore.Restore().Contains(UNLOCK_ALL);
+            IsUnlock = AppStore.Restore().Contains(UNLOCK_ALL);
         }
 
         public bool Buy()
@@ -44,7 +44,7 @@ namespace Game.Manager
 
         private void Unlock()
         {
-            isUnlock = true;
+            IsUnlock = true;
             Singleton<Scene>.Instance.UnlockScene();
         }
     }

@@ -99,7 +99,7 @@ namespace Game.Manager
         /// </summary>
         public bool IsUnlock
         {
-            get { return Singleton<PurchasingManager>.Instance.isUnlock; }
+            get { return Singleton<PurchasingManager>.Instance.IsUnlock; }
         }
 
         public bool IsMapViewLampOpen
