@@ -53,10 +53,7 @@ namespace Game.Main.Controller
                         scene.InitMap(model.mapConfig[i]);
                 }
             }
-            if (curView != null)
-            {
-                curView.Open();
-            }
+            curView.Open();
         }
 
         private void LeaveScene()
@@ -141,8 +138,8 @@ namespace Game.Main.Controller
 
         private void OnChangeSceneByAmbulance(BaseEvent evt)
         {
+            // ChangeScene saves the floor it leaves.
             model.isAmbulanceTransfer = true;
-            scene.SaveMapArchive();
             ChangeScene((SceneType)(int)evt.Parameters);
         }
 
