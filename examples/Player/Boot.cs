@@ -1,18 +1,21 @@
 using System;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
 /// Builds the boot scene that Unity's scene file would hold and starts the game; the Player and the tests call Start.
 /// The UI root "UI" is a screen-space Canvas in pixels: kept at the screen centre with the screen's size, so a UI
-/// object's world position is its screen position (origin bottom-left).
+/// object's world position is its screen position (origin bottom-left). Web requests go to web, a base address
+/// (file:// or http://), by default the promotion server's stand-in (stubs/web/, copied to the output).
 /// </summary>
 public static class Boot
 {
     public static void Start(string dataPath, SystemLanguage language = SystemLanguage.English,
-        RuntimePlatform platform = RuntimePlatform.LinuxPlayer, int width = 1280, int height = 720)
+        RuntimePlatform platform = RuntimePlatform.LinuxPlayer, int width = 1280, int height = 720, string web = null)
     {
+        WWW.baseAddress = web ?? new Uri(Path.Combine(AppContext.BaseDirectory, "web")).AbsoluteUri;
         // Numbers in saves are written with the current culture; keep it fixed.
         CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         EngineHost.persistentDataPath = dataPath;

@@ -6,7 +6,8 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// The Player: boots the game, then reads commands from standard input, one a line, until quit or the end of input.
-/// Options: --data DIR (else GAME_DATA_PATH, else ./saves), --platform android|ios|standalone, --screen WxH.
+/// Options: --data DIR (else GAME_DATA_PATH, else ./saves), --platform android|ios|standalone, --screen WxH,
+/// --web BASE (else GAME_WEB_BASE, else the promotion server's stand-in): where the game's web requests go.
 /// Commands: frames N | click PATH | down PATH | up PATH | exit PATH (UI pointer events at the object's centre) |
 /// drag PATH DX (over 10 frames) | touch down|move|up X Y [FINGER] (pixels from the bottom-left; runs one frame) |
 /// type PATH TEXT | focus on|off | dump [PATH] | quit. PATH is a hierarchy path such as UI/MainView/BtnStart.
@@ -16,12 +17,14 @@ public static class Program
     public static int Main(string[] args)
     {
         string data = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+        string web = Environment.GetEnvironmentVariable("GAME_WEB_BASE");
         string platform = "standalone";
         int width = 1280, height = 720;
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             if (args[i] == "--data") data = args[i + 1];
             else if (args[i] == "--platform") platform = args[i + 1];
+            else if (args[i] == "--web") web = args[i + 1];
             else if (args[i] == "--screen")
             {
                 string[] s = args[i + 1].Split('x');
@@ -30,12 +33,12 @@ public static class Program
             }
             else
             {
-                Console.Error.WriteLine("usage: Player [--data DIR] [--platform android|ios|standalone] [--screen WxH]");
+                Console.Error.WriteLine("usage: Player [--data DIR] [--platform android|ios|standalone] [--screen WxH] [--web BASE]");
                 return 2;
             }
         }
         Boot.Start(Path.GetFullPath(string.IsNullOrEmpty(data) ? "saves" : data), Boot.Language(Environment.GetEnvironmentVariable("LANG")),
-            Boot.Platform(platform), width, height);
+            Boot.Platform(platform), width, height, string.IsNullOrEmpty(web) ? null : web);
 
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -1,7 +1,7 @@
 // The host's side of the engine stand-in (no Unity counterpart): settings, the frame loop, input (touches, mouse, UI pointer
 // events), focus, lookup by path, and Dump, the text that stands in for the renderer. Screen positions are pixels, origin bottom-left: world objects
 // through Camera.main, UI objects (RectTransform) straight from their world position.
-// Dump line: indent, name, @x,y, then sprite=, color=r,g,b,a (when not opaque white), fill= (when below 1), text="...",
+// Dump line: indent, name, @x,y, then sprite= (name, or WxH for one made from a downloaded texture), color=r,g,b,a (when not opaque white), fill= (when below 1), text="...",
 // hidden (renderer or graphic disabled) and scale=x,y,z (when not 1), where present.
 using System;
 using System.Collections.Generic;
@@ -295,6 +295,7 @@ namespace UnityEngine
             var gr = g.GetComponent<Graphic>();
             Sprite s = sr != null ? sr.sprite : (gr as Image)?.sprite;
             if (s != null) sb.Append(" sprite=").Append(s.name);
+            if (s != null && s.texture != null) sb.Append(N(s.rect.width)).Append('x').Append(N(s.rect.height));
             Color c = sr != null ? sr.color : gr != null ? gr.color : Color.white;
             if (c != Color.white) sb.Append(" color=").Append(N(c.r)).Append(',').Append(N(c.g)).Append(',').Append(N(c.b)).Append(',').Append(N(c.a));
             if (gr is Image im && im.fillAmount < 1) sb.Append(" fill=").Append(N(im.fillAmount));

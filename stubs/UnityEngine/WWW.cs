@@ -1,4 +1,6 @@
 // Stand-in for Unity's WWW: file:// reads at once; anything else is a real HTTP GET on a worker (10 s timeout).
+// baseAddress, set by the host, takes the place of every requested URL's scheme and host (the path stays), so a
+// server the game names is asked at this machine (stubs/web/ holds the promotion server's stand-in).
 using System;
 using System.IO;
 using System.Net.Http;
@@ -10,6 +12,7 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction
     {
         public string url;
+        public static string baseAddress;
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public byte[] bytes;
         public string error { get; private set; }
@@ -19,9 +22,10 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
-            _ = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Load() : Task.Run(Load);
+            if (baseAddress != null) url = baseAddress.TrimEnd('/') + new Uri(url).AbsolutePath;
+            _ = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Load(url) : Task.Run(() => Load(url));
         }
-        async Task Load()
+        async Task Load(string url)
         {
             try
             {

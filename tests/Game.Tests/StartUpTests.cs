@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Game.Const;
 using Game.Core;
@@ -29,16 +30,41 @@ namespace Game.Tests
                 EngineHost.RunFrames(60);
                 Transform logo = EngineHost.FindPath("UI/MainView/Logo").transform;
                 Transform btnStart = EngineHost.FindPath("UI/MainView/BtnStart").transform;
-                Assert.False(EngineHost.FindPath("UI/MainView/BtnRecommend").activeSelf);
-                float logoX = logo.localPosition.x, scale = btnStart.localScale.x;
+                Transform btnRecommend = EngineHost.FindPath("UI/MainView/BtnRecommend").transform;
+                Assert.Contains("sprite=240x120", EngineHost.Dump("UI/MainView/BtnRecommend"));
+                float logoX = logo.localPosition.x, scale = btnStart.localScale.x, recommendScale = btnRecommend.localScale.x;
                 EngineHost.RunFrames(20);
                 Assert.NotEqual(logoX, logo.localPosition.x);
                 Assert.NotEqual(scale, btnStart.localScale.x);
+                Assert.NotEqual(recommendScale, btnRecommend.localScale.x);
+
+                // The promoted link comes from the promotion server's stand-in (stubs/web/).
+                StringWriter output = new StringWriter();
+                TextWriter stdout = Console.Out;
+                Console.SetOut(output);
+                EngineHost.Click("UI/MainView/BtnRecommend");
+                Console.SetOut(stdout);
+                Assert.Equal("OpenURL https://www.studio.example/apps/hospital", output.ToString().Trim());
 
                 EngineHost.Click("UI/MainView/BtnStart");
                 EngineHost.RunFrames(60);
                 Assert.Null(EngineHost.FindPath("UI/MainView"));
                 Assert.NotNull(EngineHost.FindPath("UI/MapView"));
+                Assert.Equal(0, EngineHost.Exceptions);
+            });
+        }
+
+        [Fact]
+        public void PromotionStaysHiddenWithoutAHospitalEntry()
+        {
+            Run(dir =>
+            {
+                Directory.CreateDirectory(Path.Combine(dir, "web", "links"));
+                File.WriteAllText(Path.Combine(dir, "web", "links", "main_google_play.txt"),
+                    "[{\"name\": \"farm\", \"image\": \"https://www.studio.example/images/hospital.png\", \"url\": \"https://www.studio.example/apps/farm\"}]");
+                WWW.baseAddress = new Uri(Path.Combine(dir, "web")).AbsoluteUri;
+                EngineHost.RunFrames(60);
+                Assert.False(EngineHost.FindPath("UI/MainView/BtnRecommend").activeSelf);
                 Assert.Equal(0, EngineHost.Exceptions);
             });
         }
