@@ -33,16 +33,11 @@ public static class Boot
 
     static readonly string[] Codes =
     {
-        "af", "Afrikaans", "ar", "Arabic", "eu", "Basque", "be", "Belarusian", "bg", "Bulgarian", "ca", "Catalan", "cs", "Czech",
-        "da", "Danish", "nl", "Dutch", "en", "English", "et", "Estonian", "fo", "Faroese", "fi", "Finnish", "fr", "French",
-        "de", "German", "el", "Greek", "he", "Hebrew", "hu", "Hungarian", "is", "Icelandic", "id", "Indonesian", "it", "Italian",
-        "ja", "Japanese", "ko", "Korean", "lv", "Latvian", "lt", "Lithuanian", "nb", "Norwegian", "nn", "Norwegian", "no", "Norwegian",
-        "pl", "Polish", "pt", "Portuguese", "ro", "Romanian", "ru", "Russian", "sh", "SerboCroatian", "sr", "SerboCroatian",
-        "hr", "SerboCroatian", "sk", "Slovak", "sl", "Slovenian", "es", "Spanish", "sv", "Swedish", "th", "Thai", "tr", "Turkish",
-        "uk", "Ukrainian", "vi", "Vietnamese"
+        "da", "Danish", "nl", "Dutch", "en", "English", "fi", "Finnish", "fr", "French", "de", "German", "id", "Indonesian",
+        "ja", "Japanese", "ko", "Korean", "pt", "Portuguese", "ru", "Russian", "es", "Spanish", "sv", "Swedish", "tr", "Turkish"
     };
 
-    /// <summary>A LANG value such as de_DE.UTF-8 or zh_TW as the SystemLanguage Unity would report.</summary>
+    /// <summary>A LANG value such as de_DE.UTF-8 or zh_TW as a SystemLanguage: one the game's texts tell apart, else Unknown.</summary>
     public static SystemLanguage Language(string lang)
     {
         if (string.IsNullOrEmpty(lang) || lang == "C" || lang == "POSIX" || lang.StartsWith("C.")) return SystemLanguage.English;

@@ -14,7 +14,6 @@ namespace SimpleJSON
         public virtual JSONNode this[int index] { get { return new JSONNull(); } set { } }
         public virtual int Count { get { return 0; } }
         public virtual void Add(JSONNode node) { }
-        public virtual void Add(string key, JSONNode node) { Add(node); }
 
         // Raw text: a string's own value, a number's invariant text; null for a null or missing node.
         public virtual string Value { get { return ToString(); } }
@@ -32,14 +31,6 @@ namespace SimpleJSON
         }
         public int AsInt { get { return (int)AsDouble; } }
         public float AsFloat { get { return (float)AsDouble; } }
-        public virtual bool AsBool
-        {
-            get
-            {
-                bool b;
-                return bool.TryParse(Value, out b) ? b : AsDouble != 0;
-            }
-        }
 
         public override string ToString()
         {
@@ -120,18 +111,13 @@ namespace SimpleJSON
         public static implicit operator JSONNode(string s) { return s == null ? new JSONNull() : new JSONString(s); }
         public static implicit operator JSONNode(int n) { return new JSONNumber(n); }
         public static implicit operator JSONNode(uint n) { return new JSONNumber(n); }
-        public static implicit operator JSONNode(long n) { return new JSONNumber(n); }
         // Through the float's shortest text, so 19.6f is written as 19.6 and reads back exactly.
         public static implicit operator JSONNode(float n) { return new JSONNumber(double.Parse(n.ToString("R", CI), CI)); }
-        public static implicit operator JSONNode(double n) { return new JSONNumber(n); }
-        public static implicit operator JSONNode(bool b) { return new JSONBool(b); }
 
         public static implicit operator string(JSONNode n) { return n is null || n.IsNull ? null : n.Value; }
         public static implicit operator int(JSONNode n) { return n is null ? 0 : n.AsInt; }
         public static implicit operator uint(JSONNode n) { return n is null ? 0 : (uint)n.AsDouble; }
         public static implicit operator float(JSONNode n) { return n is null ? 0 : n.AsFloat; }
-        public static implicit operator double(JSONNode n) { return n is null ? 0 : n.AsDouble; }
-        public static implicit operator bool(JSONNode n) { return !(n is null) && n.AsBool; }
     }
 
     public class JSONArray : JSONNode
@@ -150,7 +136,6 @@ namespace SimpleJSON
         }
         public override int Count { get { return list.Count; } }
         public override void Add(JSONNode node) { list.Add(node is null ? new JSONNull() : node); }
-        public List<JSONNode>.Enumerator GetEnumerator() { return list.GetEnumerator(); }
 
         internal override void Write(StringBuilder sb)
         {
@@ -175,8 +160,6 @@ namespace SimpleJSON
         }
         public override int Count { get { return dict.Count; } }
         public override void Add(JSONNode node) { this[Count.ToString(CI)] = node; }
-        public override void Add(string key, JSONNode node) { this[key ?? Count.ToString(CI)] = node; }
-        public Dictionary<string, JSONNode>.Enumerator GetEnumerator() { return dict.GetEnumerator(); }
 
         internal override void Write(StringBuilder sb)
         {
@@ -217,7 +200,6 @@ namespace SimpleJSON
         public JSONBool(bool value) { this.value = value; }
         public override string Value { get { return value ? "true" : "false"; } }
         public override double AsDouble { get { return value ? 1 : 0; } }
-        public override bool AsBool { get { return value; } }
         internal override void Write(StringBuilder sb) { sb.Append(Value); }
     }
 

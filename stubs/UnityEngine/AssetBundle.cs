@@ -31,7 +31,6 @@ namespace UnityEngine
     public class AssetBundleRequest : AsyncOperation
     {
         public Object asset { get; internal set; }
-        public Object[] allAssets { get; internal set; }
     }
 
     // Each file is an asset, found by file name with or without extension (case-insensitive):
@@ -70,13 +69,8 @@ namespace UnityEngine
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object => LoadAssetAsync(name, typeof(T));
         public AssetBundleRequest LoadAssetAsync(string name, Type type)
         {
-            Object o = LoadAsset(name, type);
-            return new AssetBundleRequest { asset = o, allAssets = o == null ? new Object[0] : new[] { o } };
+            return new AssetBundleRequest { asset = LoadAsset(name, type) };
         }
-        public Object[] LoadAllAssets() => Files().Select(Load).ToArray();
-        public T[] LoadAllAssets<T>() where T : Object => LoadAllAssets().OfType<T>().ToArray();
-        public AssetBundleRequest LoadAllAssetsAsync() => new AssetBundleRequest { allAssets = LoadAllAssets() };
-        public AssetBundleRequest LoadAllAssetsAsync<T>() where T : Object => new AssetBundleRequest { allAssets = LoadAllAssets<T>() };
 
         // Assets already loaded stay valid either way.
         public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }

@@ -11,20 +11,19 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop, mute;
-        float vol = 1, start, pausedAt;
-        bool playing, paused;
+        float vol = 1, start;
+        bool playing;
 
         public float volume { get => vol; set => vol = Mathf.Clamp01(value); }
-        public bool isPlaying => playing && !paused && clip != null && (loop || Time.time - start <= clip.length);
+        public bool isPlaying => playing && clip != null && (loop || Time.time - start <= clip.length);
         public float time
         {
-            get => !playing ? 0 : paused ? pausedAt : Time.time - start;
+            get => !playing ? 0 : Time.time - start;
             set => start = Time.time - value;
         }
         public void Play()
         {
             playing = true;
-            paused = false;
             start = Time.time;
         }
         public void PlayDelayed(float delay)
@@ -32,11 +31,6 @@ namespace UnityEngine
             Play();
             start += delay;
         }
-        public void Stop() { playing = paused = false; }
-        public void Pause()
-        {
-            pausedAt = time;
-            paused = true;
-        }
+        public void Stop() { playing = false; }
     }
 }

@@ -47,17 +47,6 @@ namespace UnityEngine
             c.Step();
             return c;
         }
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine == null) return;
-            routine.done = true;
-            cos.Remove(routine);
-        }
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in cos) c.done = true;
-            cos.Clear();
-        }
 
         internal void Wake()
         {
@@ -76,7 +65,11 @@ namespace UnityEngine
         }
         internal void Disable(bool stopCoroutines)
         {
-            if (stopCoroutines) StopAllCoroutines();
+            if (stopCoroutines)
+            {
+                foreach (Coroutine c in cos) c.done = true;
+                cos.Clear();
+            }
             if (!onEnabled) return;
             onEnabled = false;
             Send(Msg.OnDisable);

@@ -143,7 +143,6 @@ namespace UnityEngine
         }
 
         // Touches for the next frame only; the mouse state stays until changed. Positions in pixels, origin bottom-left.
-        public static void SetTouches(params Touch[] touches) { Input.next = touches; }
         public static void SetMouse(bool pressed, Vector2 position)
         {
             Input.mouseNext = pressed;

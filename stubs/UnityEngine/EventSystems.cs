@@ -8,8 +8,7 @@ namespace UnityEngine.EventSystems
 {
     public enum EventTriggerType
     {
-        PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop, Scroll, UpdateSelected, Select, Deselect,
-        Move, InitializePotentialDrag, BeginDrag, EndDrag, Submit, Cancel
+        PointerExit, PointerDown, PointerUp, PointerClick, Drag, BeginDrag, EndDrag
     }
 
     public class BaseEventData
@@ -19,10 +18,7 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left, Right, Middle }
         public Vector2 position, delta, pressPosition;
-        public int pointerId;
-        public InputButton button;
         public bool dragging;
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
@@ -30,7 +26,6 @@ namespace UnityEngine.EventSystems
     public struct RaycastResult
     {
         public GameObject gameObject;
-        public float distance;
     }
 
     public class EventTrigger : MonoBehaviour
@@ -49,14 +44,6 @@ namespace UnityEngine.EventSystems
             foreach (Entry e in triggers.ToArray())
                 if (e.eventID == id) e.callback.Invoke(data);
         }
-        public virtual void OnPointerEnter(PointerEventData eventData) => Execute(EventTriggerType.PointerEnter, eventData);
-        public virtual void OnPointerExit(PointerEventData eventData) => Execute(EventTriggerType.PointerExit, eventData);
-        public virtual void OnPointerDown(PointerEventData eventData) => Execute(EventTriggerType.PointerDown, eventData);
-        public virtual void OnPointerUp(PointerEventData eventData) => Execute(EventTriggerType.PointerUp, eventData);
-        public virtual void OnPointerClick(PointerEventData eventData) => Execute(EventTriggerType.PointerClick, eventData);
-        public virtual void OnBeginDrag(PointerEventData eventData) => Execute(EventTriggerType.BeginDrag, eventData);
-        public virtual void OnDrag(PointerEventData eventData) => Execute(EventTriggerType.Drag, eventData);
-        public virtual void OnEndDrag(PointerEventData eventData) => Execute(EventTriggerType.EndDrag, eventData);
     }
 
     // current is the last enabled EventSystem; it stays set while disabled (the callers toggle it through current).
@@ -112,17 +99,6 @@ namespace UnityEngine.EventSystems
                         EngineHost.Report(x);
                     }
             return h;
-        }
-
-        public bool IsPointerOverGameObject() => IsPointerOverGameObject(-1);
-        public bool IsPointerOverGameObject(int pointerId)
-        {
-            Vector2 p = Input.mousePosition;
-            foreach (Touch t in Input.touches)
-                if (t.fingerId == pointerId) p = t.position;
-            var l = new List<RaycastResult>();
-            RaycastAll(new PointerEventData(this) { position = p }, l);
-            return l.Count > 0;
         }
     }
 }

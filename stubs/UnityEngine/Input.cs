@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input and Touch: a per-frame snapshot that the host fills (EngineHost.SetTouches/SetMouse/Touch).
+// Stand-in for Unity's Input and Touch: a per-frame snapshot that the host fills (EngineHost.SetMouse/Touch).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -14,7 +14,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static Touch[] next = new Touch[0], cur = new Touch[0];
+        internal static Touch[] cur = new Touch[0];
         internal static bool mouseNext, mouseNow, mousePrev;
         internal static Vector3 mouseNextPos, mousePos;
         // Held fingers: the last phase set by the host, reported once, then Stationary until an Ended.
@@ -36,7 +36,7 @@ namespace UnityEngine
 
         internal static void BeginFrame()
         {
-            var l = new List<Touch>(next);
+            var l = new List<Touch>();
             foreach (int id in new List<int>(fingers.Keys))
             {
                 Touch t = fingers[id];
@@ -45,14 +45,13 @@ namespace UnityEngine
                 else fingers[id] = new Touch { fingerId = id, phase = TouchPhase.Stationary, position = t.position };
             }
             cur = l.ToArray();
-            next = new Touch[0];
             mousePrev = mouseNow;
             mouseNow = mouseNext;
             mousePos = mouseNextPos;
         }
         internal static void Reset()
         {
-            next = cur = new Touch[0];
+            cur = new Touch[0];
             fingers.Clear();
             mouseNext = mouseNow = mousePrev = false;
             mouseNextPos = mousePos = Vector3.zero;

@@ -13,7 +13,6 @@ namespace UnityEngine
         string objName = "";
 
         public virtual string name { get => objName; set => objName = value; }
-        public int GetInstanceID() => id;
 
         public static bool operator ==(Object a, Object b)
         {
@@ -37,20 +36,9 @@ namespace UnityEngine
         }
         internal virtual void Kill() { destroyed = true; }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object
-        {
-            T r = (T)Clone(original, parent, false);
-            Transform t = r is GameObject g ? g.transform : ((Component)(Object)r).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return r;
-        }
-        public static Object Instantiate(Object original) => Clone(original, null, false);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original);
 
-        static Object Clone(Object o, Transform parent, bool worldStays)
+        static Object Clone(Object o)
         {
             if (o == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = o as GameObject ?? (o as Component)?.gameObject;
@@ -68,7 +56,6 @@ namespace UnityEngine
             copy.tr.localPosition = src.tr.position;
             copy.tr.localRotation = src.tr.rotation;
             copy.tr.Attach(null);
-            if (parent != null) copy.tr.SetParent(parent, worldStays);
             if (copy.activeInHierarchy) EngineHost.Walk(copy, true);
             return map[o];
         }
@@ -104,7 +91,6 @@ namespace UnityEngine
         internal bool active = true, asset;
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0)
         {
             EngineHost.roots.Add(this);
@@ -119,7 +105,6 @@ namespace UnityEngine
             comps.Add(tr);
         }
 
-        public GameObject gameObject => this;
         public Transform transform => tr;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (tr.parentT != null ? tr.parentT.go.activeInHierarchy : !asset && !destroyed);

@@ -63,7 +63,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static bool queriesHitTriggers = true, queriesStartInColliders = true;
+        public static bool queriesStartInColliders = true;
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -5)
         {
@@ -76,7 +76,7 @@ namespace UnityEngine
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -5)
         {
             List<Collider2D> l = Collider2D.all.FindAll(c => c != null && c.on && c.go.activeInHierarchy && (layerMask & 1 << c.go.layer) != 0
-                && (queriesHitTriggers || !c.isTrigger) && c.OverlapPoint(origin));
+                && c.OverlapPoint(origin));
             l.Sort((a, b) =>
             {
                 int k = a.transform.position.z.CompareTo(b.transform.position.z);

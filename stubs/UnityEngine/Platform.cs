@@ -28,7 +28,6 @@ namespace UnityEngine
         internal static int w = 1280, h = 720, nw, nh;
         public static int width => w;
         public static int height => h;
-        public static float dpi => 160;
         public static int sleepTimeout { get; set; }
         public static Resolution currentResolution => new Resolution { width = EngineHost.displayW, height = EngineHost.displayH, refreshRate = 60 };
         // Takes effect from the next frame, as in Unity.
@@ -47,14 +46,12 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
+    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer }
 
     public enum SystemLanguage
     {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
-        Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian,
-        Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish,
-        Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
+        Chinese, Danish, Dutch, English, Finnish, French, German, Indonesian, Japanese, Korean, Portuguese, Russian, Spanish,
+        Swedish, Thai, Turkish, ChineseSimplified, ChineseTraditional, Unknown
     }
 
     public static class Application
@@ -63,7 +60,6 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage => EngineHost.systemLanguage;
         public static RuntimePlatform platform => EngineHost.platform;
         public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
-        public static bool isEditor => platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor;
         public static string streamingAssetsPath => EngineHost.streamingAssetsPath;
         public static string persistentDataPath => Directory.CreateDirectory(EngineHost.persistentDataPath).FullName;
         public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);

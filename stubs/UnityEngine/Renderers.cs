@@ -41,7 +41,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public int sortingOrder;
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
 
@@ -49,7 +48,7 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
+        public bool flipY;
 
         // World AABB of the sprite, current at every read.
         public override Bounds bounds

@@ -1,6 +1,5 @@
 // Stand-in for Unity's Transform and RectTransform: a parent chain whose world pose is computed on demand.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -32,7 +31,6 @@ namespace UnityEngine
         public Transform root => parentT == null ? this : parentT.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -85,18 +83,6 @@ namespace UnityEngine
         }
 
         public int GetSiblingIndex() => parentT == null ? EngineHost.roots.IndexOf(go) : parentT.children.IndexOf(this);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetSiblingIndex(int index)
-        {
-            if (parentT == null) Move(EngineHost.roots, go, index);
-            else Move(parentT.children, this, index);
-        }
-        static void Move<T>(List<T> l, T x, int i)
-        {
-            if (!l.Remove(x)) return;
-            l.Insert(Math.Clamp(i, 0, l.Count), x);
-        }
     }
 
     // anchoredPosition is the local x,y; a UI object's screen rect is centred on its world position, sized sizeDelta*lossyScale.
