@@ -63,8 +63,6 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static bool queriesStartInColliders = true;
-
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -5)
         {
             RaycastHit2D[] a = RaycastAll(origin, direction, distance, layerMask);

@@ -46,12 +46,12 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer }
+    public enum RuntimePlatform { IPhonePlayer, Android, LinuxPlayer }
 
     public enum SystemLanguage
     {
         Chinese, Danish, Dutch, English, Finnish, French, German, Indonesian, Japanese, Korean, Portuguese, Russian, Spanish,
-        Swedish, Thai, Turkish, ChineseSimplified, ChineseTraditional, Unknown
+        Swedish, Turkish, ChineseSimplified, ChineseTraditional, Unknown
     }
 
     public static class Application

@@ -48,7 +48,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipY;
 
         // World AABB of the sprite, current at every read.
         public override Bounds bounds

@@ -81,7 +81,7 @@ namespace Game.Tests
             {
                 EngineHost.RunFrame();
                 Assert.Equal("Buy", TextConst.TEXT_2);
-            }, SystemLanguage.Thai);
+            }, SystemLanguage.Unknown);
         }
 
         [Fact]
