@@ -1,4 +1,3 @@
-using Game.Main.Model;
 using UnityEngine;
 
 namespace Game.Component
@@ -12,21 +11,13 @@ namespace Game.Component
 		}
 
 		public Color32 paintColor;
-		private State state;
 
 		public BrushItem()
 		{
 		}
 
-		public override void Init(ItemArchiveData data)
-		{
-			base.Init(data);
-			paintColor = itemData.color;
-		}
-
 		public void SetState(State val)
 		{
-			state = val;
 		}
 	}
 }

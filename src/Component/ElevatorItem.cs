@@ -8,15 +8,12 @@ namespace Game.Component
 			Open
 		}
 
-		private State state;
-
 		public ElevatorItem()
 		{
 		}
 
 		public void SetState(State val)
 		{
-			state = val;
 		}
 	}
 }

@@ -1,6 +1,3 @@
-using Game.Main.Model;
-using SimpleJSON;
-
 namespace Game.Component
 {
 	/// <summary>
@@ -18,18 +15,6 @@ namespace Game.Component
 
 		public SunItem()
 		{
-		}
-
-		public override void Init(ItemArchiveData data)
-		{
-			base.Init(data);
-			state = (State)data.state;
-		}
-
-		public override void PackData(JSONObject obj)
-		{
-			base.PackData(obj);
-			obj["33"] = (int)state;
 		}
 	}
 }

@@ -12,11 +12,6 @@ namespace Game.Core
             return eventObject.Bind(eventName, handler);
         }
 
-        public static bool UnBind(string eventName, EventObjectHandler handler)
-        {
-            return eventObject.UnBind(eventName, handler);
-        }
-
         public static bool Fire(BaseEvent evt)
         {
             return eventObject.Fire(evt);

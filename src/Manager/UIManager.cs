@@ -7,14 +7,13 @@ using UnityEngine.EventSystems;
 namespace Game.Manager
 {
     /// <summary>
-    /// The UI root that views hang under, the list of open views, and the UI hit test that keeps
+    /// The UI root that views hang under, and the UI hit test that keeps
     /// scene touches from passing through UI.
     /// </summary>
     public class UIManager : Singleton<UIManager>
     {
         public Transform uiLayer;
 
-        private List<BaseView> views = new List<BaseView>();
         private List<RaycastResult> raycastResults = new List<RaycastResult>();
 
         public UIManager()
@@ -24,26 +23,18 @@ namespace Game.Manager
 
         public void AddView(BaseView view)
         {
-            if (!views.Contains(view))
-            {
-                views.Add(view);
-            }
         }
 
         public void CloseView(BaseView view)
         {
-            views.Remove(view);
         }
 
         public void RemoveView(BaseView view)
         {
-            views.Remove(view);
         }
 
         public bool IsPointerOverUI(Vector2 screenPos)
         {
-            if (EventSystem.current == null)
-                return false;
             PointerEventData data = new PointerEventData(EventSystem.current);
             data.position = screenPos;
             raycastResults.Clear();

@@ -1,5 +1,4 @@
 using Game.Core;
-using Game.Main.View;
 using Game.Manager;
 using Store;
 using UnityEngine;
@@ -72,16 +71,19 @@ namespace Game.Tests
         [Fact]
         public void GateLetsOnlyAnAdultYearThrough()
         {
-            Assert.False(PurchaseView.IsAdultYear("", 2026));
-            Assert.False(PurchaseView.IsAdultYear("19x0", 2026));
-            Assert.False(PurchaseView.IsAdultYear("2009", 2026));
-            Assert.True(PurchaseView.IsAdultYear("2008", 2026));
             TestGame.InDataDir(dir =>
             {
                 TestGame.StartOnMap(dir);
-                BuyFromTheMap("2015");
-                Assert.True(EngineHost.FindPath(Gate + "Year").activeInHierarchy);
-                Assert.False(EngineHost.FindPath("UI/PurchaseView/Shop").activeSelf);
+                EngineHost.Click("UI/MapView/BtnPurchase");
+                EngineHost.RunFrames(5);
+                int now = System.DateTime.Now.Year;
+                string[] years = { "", "19x0", (now - 17).ToString(), (now - 18).ToString() };
+                for (int i = 0; i < years.Length; i++)
+                {
+                    EngineHost.Type(Gate + "Year", years[i]);
+                    EngineHost.Click(Gate + "BtnOK");
+                    Assert.Equal(i == 3, EngineHost.FindPath("UI/PurchaseView/Shop").activeSelf);
+                }
             });
         }
 

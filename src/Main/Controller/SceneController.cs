@@ -130,10 +130,7 @@ namespace Game.Main.Controller
 
         private void SetUITouch(bool val)
         {
-            if (EventSystem.current != null)
-            {
-                EventSystem.current.enabled = val;
-            }
+            EventSystem.current.enabled = val;
         }
 
         private void OnChangeSceneByAmbulance(BaseEvent evt)

@@ -29,7 +29,7 @@ namespace Game.Main.View
             this.isCheckAge = isCheckAge;
         }
 
-        public static bool IsAdultYear(string text, int curYear)
+        private static bool IsAdultYear(string text, int curYear)
         {
             int year;
             return int.TryParse(text, out year) && year > 1900 && curYear - year >= ADULT_AGE;
