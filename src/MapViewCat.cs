@@ -28,8 +28,16 @@ public class MapViewCat : MonoBehaviour
         if (timer <= 0)
         {
             // Alternates between idling and walking.
-            dir = dir == 0 ? (Random.Range(0, 2) == 0 ? -1 : 1) : 0;
-            timer = dir == 0 ? Random.Range(2f, 5f) : Random.Range(1f, 3f);
+            if (dir == 0)
+            {
+                dir = Random.Range(0, 2) == 0 ? -1 : 1;
+                timer = Random.Range(1f, 3f);
+            }
+            else
+            {
+                dir = 0;
+                timer = Random.Range(2f, 5f);
+            }
         }
         if (dir == 0)
         {

@@ -169,7 +169,13 @@ namespace Game.Component
 			if (childRemoved)
 			{
 				childRemoved = false;
-				childItems.RemoveAll(c => c == null || c.isDestroyed);
+				for (int i = childItems.Count - 1; i >= 0; i--)
+				{
+					if (childItems[i] == null || childItems[i].isDestroyed)
+					{
+						childItems.RemoveAt(i);
+					}
+				}
 			}
 			if (isFalling && !isDrag)
 			{
@@ -197,7 +203,7 @@ namespace Game.Component
 				return;
 			}
 			// Two of this item's colliders may touch the same one: the callback runs on the first contact only.
-			bool first = list.FindIndex(c => c.coll == collision) < 0;
+			bool first = IndexOfColl(list, collision) < 0;
 			list.Add(data);
 			if (first && list == itemCompColls)
 			{
@@ -208,22 +214,46 @@ namespace Game.Component
 		protected virtual void OnTriggerExit2D(Collider2D collision)
 		{
 			List<ColliderData> list = GetColls(collision.gameObject.layer);
-			int i = list == null ? -1 : list.FindIndex(c => c.coll == collision);
+			int i = list == null ? -1 : IndexOfColl(list, collision);
 			if (i < 0)
 			{
 				return;
 			}
 			ColliderData data = list[i];
 			list.RemoveAt(i);
-			if (list == itemCompColls && list.FindIndex(c => c.coll == collision) < 0)
+			if (list == itemCompColls && IndexOfColl(list, collision) < 0)
 			{
 				OnItemCompTriggerExit(data);
 			}
 		}
 
+		private static int IndexOfColl(List<ColliderData> list, Collider2D collision)
+		{
+			for (int i = 0; i < list.Count; i++)
+			{
+				if (list[i].coll == collision)
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
 		private List<ColliderData> GetColls(int layer)
 		{
-			return layer == LayerConst.ITEM ? itemColls : layer == LayerConst.PLATFORM ? platformColls : layer == LayerConst.ITEM_COMPONENT ? itemCompColls : null;
+			if (layer == LayerConst.ITEM)
+			{
+				return itemColls;
+			}
+			if (layer == LayerConst.PLATFORM)
+			{
+				return platformColls;
+			}
+			if (layer == LayerConst.ITEM_COMPONENT)
+			{
+				return itemCompColls;
+			}
+			return null;
 		}
 
 		protected virtual void OnItemCompTriggerEnter(ColliderData collData)
@@ -376,8 +406,12 @@ namespace Game.Component
 		private float GetGroundY(float y)
 		{
 			Transform ground = transform.root.Find("Ground");
-			SpriteRenderer sr = ground != null ? ground.GetComponent<SpriteRenderer>() : null;
-			return sr != null ? sr.bounds.max.y : ground != null ? ground.position.y : y;
+			if (ground == null)
+			{
+				return y;
+			}
+			SpriteRenderer sr = ground.GetComponent<SpriteRenderer>();
+			return sr != null ? sr.bounds.max.y : ground.position.y;
 		}
 
 		/// <summary>
@@ -472,8 +506,12 @@ namespace Game.Component
 		// The seat's anchor: Model/SitPoint, else the model root.
 		public Transform GetSitPoint()
 		{
-			Transform point = model != null ? model.Find("SitPoint") : null;
-			return point != null ? point : model != null ? model : transform;
+			if (model == null)
+			{
+				return transform;
+			}
+			Transform point = model.Find("SitPoint");
+			return point != null ? point : model;
 		}
 
 		public Collider2D GetPlatform()
@@ -496,7 +534,11 @@ namespace Game.Component
 			}
 			Bounds b = platform.bounds;
 			BaseItem owner = platform.transform.parent.GetComponent<BaseItem>();
-			float w = coll == null ? 0f : Mathf.Abs(angle) % 180f == 90f ? coll.bounds.size.y : coll.bounds.size.x;
+			float w = 0f;
+			if (coll != null)
+			{
+				w = Mathf.Abs(angle) % 180f == 90f ? coll.bounds.size.y : coll.bounds.size.x;
+			}
 			float span = Mathf.Max(0f, b.size.x - w);
 			float best = float.MaxValue;
 			for (int i = 0; i < n; i++)

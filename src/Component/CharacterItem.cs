@@ -88,7 +88,11 @@ namespace Game.Component
 		/// </summary>
 		protected void InitComponentTrigger(GameObject go, ItemComponentTrigger.Type type, System.Action<ColliderData> onEnter, System.Action<ColliderData> onExit, System.Action<ColliderData> onAttach = null)
 		{
-			ItemComponentTrigger trigger = go.GetComponent<ItemComponentTrigger>() ?? go.AddComponent<ItemComponentTrigger>();
+			ItemComponentTrigger trigger = go.GetComponent<ItemComponentTrigger>();
+			if (trigger == null)
+			{
+				trigger = go.AddComponent<ItemComponentTrigger>();
+			}
 			trigger.type = type;
 			trigger.owner = this;
 			trigger.onEnter = onEnter;

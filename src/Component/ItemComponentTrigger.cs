@@ -43,9 +43,18 @@ namespace Game.Component
 				BaseItem item = collision.transform.parent.GetComponent<BaseItem>();
 				if (item != null && item != owner)
 				{
-					callback(new ColliderData { trigger = this, item = item, coll = collision });
+					callback(Data(item, collision));
 				}
 			}
+		}
+
+		private ColliderData Data(BaseItem item, Collider2D coll)
+		{
+			ColliderData data = new ColliderData();
+			data.trigger = this;
+			data.item = item;
+			data.coll = coll;
+			return data;
 		}
 
 		/// <summary>
@@ -55,7 +64,7 @@ namespace Game.Component
 		{
 			if (onAttach != null && item != owner)
 			{
-				onAttach(new ColliderData { trigger = this, item = item, coll = GetComponent<Collider2D>() });
+				onAttach(Data(item, GetComponent<Collider2D>()));
 			}
 			return item.parentItem == owner && owner != null;
 		}

@@ -16,7 +16,7 @@ namespace Game.Utils
             {
                 using (GZipStream gzip = new GZipStream(output, CompressionMode.Compress))
                 {
-                    byte[] bytes = Encoding.UTF8.GetBytes(text ?? string.Empty);
+                    byte[] bytes = Encoding.UTF8.GetBytes(text);
                     gzip.Write(bytes, 0, bytes.Length);
                 }
                 return output.ToArray();

@@ -51,24 +51,26 @@ namespace Game.Component.Character
 				}
 				Transform src = partsSrc == null ? null : partsSrc.Find(PARTS[i] + "/" + ids[i]);
 				Sprite sprite = Body.SetSprite(part, src);
-				Sprite other = src == null ? null : Sprite(src.Find(i == 1 ? "Close" : "Happy"));
 				if (i == 1)
 				{
 					eyeOpen = sprite;
-					eyeClose = other ?? sprite;
+					eyeClose = Other(src, "Close", sprite);
 				}
 				else if (i == 3)
 				{
 					mouthNormal = sprite;
-					mouthHappy = other ?? sprite;
+					mouthHappy = Other(src, "Happy", sprite);
 				}
 			}
 			ShowState();
 		}
 
-		private static Sprite Sprite(Transform t)
+		// The part's other look (src/name, e.g. the closed eye), else sprite.
+		private static Sprite Other(Transform src, string name, Sprite sprite)
 		{
-			return t == null ? null : t.GetComponent<SpriteRenderer>().sprite;
+			Transform t = src == null ? null : src.Find(name);
+			Sprite other = t == null ? null : t.GetComponent<SpriteRenderer>().sprite;
+			return other != null ? other : sprite;
 		}
 
 		public void Blink()

@@ -135,7 +135,13 @@ namespace Game.Main.View
         // Moves each item the fraction t of the way to its slot; true while any is not there yet.
         private bool MoveItems(float t)
         {
-            items.RemoveAll(item => item == null);
+            for (int i = items.Count - 1; i >= 0; i--)
+            {
+                if (items[i] == null)
+                {
+                    items.RemoveAt(i);
+                }
+            }
             bool moving = false;
             for (int i = 0; i < items.Count; i++)
             {
