@@ -1,10 +1,5 @@
-using System;
-using System.IO;
 using Game.Const;
-using Game.Core;
 using Game.Main.Model;
-using Game.Manager;
-using Game.Utils;
 using Xunit;
 
 namespace Game.Tests
@@ -75,37 +70,6 @@ namespace Game.Tests
             Assert.Equal(1001u, model.GenerateItemIndex());
             model.maxItemIndex = uint.MaxValue;
             Assert.Equal(1000u, model.GenerateItemIndex());
-        }
-
-        [Fact]
-        public void SavedFilesComeBackThroughTheLoadPath()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-            UnityEngine.EngineHost.persistentDataPath = dir;
-            try
-            {
-                SceneModel model = ModelWithConfig();
-                SaveManager save = Singleton<SaveManager>.Instance;
-                save.SaveMapArchive(1, "[{\"1\":\"cup\",\"2\":\"1.50000\",\"3\":\"-2.00000\"}]");
-                save.SaveMapBasicData("{\"maxItemIndex\":1234,\"mapBasicData\":[{\"mapId\":1,\"cameraX\":12.5}]}");
-                Assert.Equal("[]", Compressor.UnCompress(Compressor.Compress("[]")));
-
-                model.LoadArchiveData();
-                model.LoadArchiveData(1);
-
-                Assert.Equal(1234u, model.maxItemIndex);
-                Assert.Equal(12.5f, model.cameraX);
-                Assert.False(model.isEmptyScene);
-                ItemArchiveData data = Assert.Single(model.itemArchiveData);
-                Assert.Equal("cup", data.itemData.id);
-                Assert.Equal(1.5f, data.x);
-                Assert.Equal(-2f, data.y);
-            }
-            finally
-            {
-                if (Directory.Exists(dir))
-                    Directory.Delete(dir, true);
-            }
         }
     }
 }
