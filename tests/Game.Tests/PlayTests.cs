@@ -107,6 +107,7 @@ namespace Game.Tests
                 EngineHost.RunFrames(30);
                 TestGame.OpenFloor("BtnSceneC");
                 Assert.Equal(9, Item("character1").archiveData.layer);
+                Assert.Equal(-1.6f, Item("character1").transform.localPosition.y, 3);
                 Assert.Equal(0, Item("character2").archiveData.layer);
 
                 // After a quick swipe the camera glides on.

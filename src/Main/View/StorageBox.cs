@@ -91,7 +91,8 @@ namespace Game.Main.View
             isMoving = !immediately || MoveItems(1f);
         }
 
-        // Collects the layer-9 items under itemTrans once every item exists.
+        // Collects the layer-9 items under itemTrans once every item exists, top first by their
+        // saved y, so each comes back to the slot it was saved in.
         public void InitStorageBoxItems()
         {
             items.Clear();
@@ -100,7 +101,12 @@ namespace Game.Main.View
                 BaseItem item = itemTrans.GetChild(i).GetComponent<BaseItem>();
                 if (item != null && item.archiveData.layer == 9)
                 {
-                    items.Add(item);
+                    int j = items.Count;
+                    while (j > 0 && items[j - 1].archiveData.y < item.archiveData.y)
+                    {
+                        j--;
+                    }
+                    items.Insert(j, item);
                 }
             }
             UpdateStorageBoxItemPosition(true, null);
