@@ -55,15 +55,14 @@ public static class Boot
         return i >= 0 && i % 2 == 0 ? Enum.Parse<SystemLanguage>(Codes[i + 1]) : SystemLanguage.Unknown;
     }
 
-    /// <summary>android, ios or standalone (Linux).</summary>
-    public static RuntimePlatform Platform(string name)
+    /// <summary>android, ios or standalone (Linux); false for any other name.</summary>
+    public static bool Platform(string name, out RuntimePlatform platform)
     {
         switch (name)
         {
-            case "android": return RuntimePlatform.Android;
-            case "ios": return RuntimePlatform.IPhonePlayer;
-            case "standalone": return RuntimePlatform.LinuxPlayer;
-            default: throw new ArgumentException("platform must be android, ios or standalone: " + name);
+            case "android": platform = RuntimePlatform.Android; return true;
+            case "ios": platform = RuntimePlatform.IPhonePlayer; return true;
+            default: platform = RuntimePlatform.LinuxPlayer; return name == "standalone";
         }
     }
 }

@@ -16,12 +16,12 @@ public static class Program
     public static int Main(string[] args)
     {
         string data = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-        string platform = "standalone";
+        RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         int width = 1280, height = 720;
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             if (args[i] == "--data") data = args[i + 1];
-            else if (args[i] == "--platform") platform = args[i + 1];
+            else if (args[i] == "--platform" && Boot.Platform(args[i + 1], out platform)) continue;
             else if (args[i] == "--screen")
             {
                 string[] s = args[i + 1].Split('x');
@@ -35,7 +35,7 @@ public static class Program
             }
         }
         Boot.Start(Path.GetFullPath(string.IsNullOrEmpty(data) ? "saves" : data), Boot.Language(Environment.GetEnvironmentVariable("LANG")),
-            Boot.Platform(platform), width, height);
+            platform, width, height);
 
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -56,6 +56,7 @@ public static class Program
                     EngineHost.Focus(arg == "on");
                     break;
                 case "quit":
+                    EngineHost.Focus(false);
                     return 0;
                 case "click": case "down": case "up": case "exit":
                     if (arg == null) Console.WriteLine("usage: " + w[0] + " PATH");
@@ -90,6 +91,7 @@ public static class Program
                     break;
             }
         }
+        EngineHost.Focus(false);
         return 0;
     }
 }
