@@ -18,12 +18,12 @@ public static class Program
     {
         string data = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
         string web = Environment.GetEnvironmentVariable("GAME_WEB_BASE");
-        string platform = "standalone";
+        RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         int width = 1280, height = 720;
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             if (args[i] == "--data") data = args[i + 1];
-            else if (args[i] == "--platform") platform = args[i + 1];
+            else if (args[i] == "--platform" && Boot.Platform(args[i + 1], out platform)) continue;
             else if (args[i] == "--web") web = args[i + 1];
             else if (args[i] == "--screen")
             {
@@ -38,7 +38,7 @@ public static class Program
             }
         }
         Boot.Start(Path.GetFullPath(string.IsNullOrEmpty(data) ? "saves" : data), Boot.Language(Environment.GetEnvironmentVariable("LANG")),
-            Boot.Platform(platform), width, height, string.IsNullOrEmpty(web) ? null : web);
+            platform, width, height, string.IsNullOrEmpty(web) ? null : web);
 
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -59,6 +59,7 @@ public static class Program
                     EngineHost.Focus(arg == "on");
                     break;
                 case "quit":
+                    EngineHost.Focus(false);
                     return 0;
                 case "click": case "down": case "up": case "exit":
                     if (arg == null) Console.WriteLine("usage: " + w[0] + " PATH");
@@ -93,6 +94,7 @@ public static class Program
                     break;
             }
         }
+        EngineHost.Focus(false);
         return 0;
     }
 }
