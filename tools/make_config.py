@@ -37,7 +37,7 @@ FIELDS = [
 # normal item, 1024 a character. Box items are characters (only they can be taken out of the box); their index is the number in the id.
 FIXED = dict(canDrag=0)
 ITEMS = [
-    dict(id='101', name='ATM', model='atm', scriptType=52, createIds=['102'], createAmount=3, **FIXED),
+    dict(id='101', name='ATM', model='atm', scriptType=52, createIds=['102', '109'], createAmount=3, **FIXED),
     dict(id='102', name='Card', model='card', placeType=1),
     dict(id='103', name='Alarm lamp', model='alertor', scriptType=166, dragSound=['sound_alertor'], **FIXED),
     dict(id='104', name='Card machine', model='bmachine', scriptType=140, placeType=1, scriptParams='143'),
@@ -53,6 +53,8 @@ ITEMS = [
     dict(id='114', name='Cup', model='cup', placeType=1),
     dict(id='115', name='Plant', model='plant', placeType=1),
     dict(id='116', name='Bench', model='bench', canSit=1, sitType=1, **FIXED),
+    dict(id='117', name='Medicine', model='medicine', placeType=1, canEat=1),
+    dict(id='118', name='Cap', model='cap', placeType=1, canPutHead=1, putHeadY=0.2),
     dict(id='120', name='Ambulance', model='ambulance', scriptType=153, scriptParams='1,16', **FIXED),
     dict(id='character1', name='Doctor', model='adult', type=1, scriptType=1, placeType=1024, topsId=6),
     dict(id='character2', name='Girl', model='adult', type=1, scriptType=1, placeType=1024, scale=0.6),

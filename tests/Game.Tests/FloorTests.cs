@@ -27,10 +27,10 @@ namespace Game.Tests
             {
                 TestGame.StartOnMap(dir);
                 TestGame.OpenFloor("BtnSceneC");
-                Assert.Equal(11, EngineHost.FindPath("Map/SceneLayer/Item").transform.childCount);
+                Assert.Equal(13, EngineHost.FindPath("Map/SceneLayer/Item").transform.childCount);
                 // The cup hangs on the table by its prefab node, the card machine by standing on it.
-                Assert.NotNull(EngineHost.FindPath("Map/SceneLayer/Item/1008.113.table/1009.114.cup"));
-                Assert.NotNull(EngineHost.FindPath("Map/SceneLayer/Item/1008.113.table/1011.104.bmachine"));
+                Assert.NotNull(EngineHost.FindPath("Map/SceneLayer/Item/1011.113.table/1012.114.cup"));
+                Assert.NotNull(EngineHost.FindPath("Map/SceneLayer/Item/1011.113.table/1013.104.bmachine"));
                 Assert.Equal(3, EngineHost.FindPath("StorageBox/Item").transform.childCount);
                 Assert.False(EngineHost.FindPath("UI/SceneView/LockMask").activeSelf);
                 CameraManager camera = Singleton<CameraManager>.Instance;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Game.Component;
 using Game.Core;
 using Game.Main.View;
@@ -23,11 +22,11 @@ namespace Game.Tests
         private static string Sprite(BaseItem item, string path) => item.transform.Find(path).GetComponent<SpriteRenderer>().sprite?.name;
         private static Vector2 Screen(Vector3 world) => Camera.main.WorldToScreenPoint(world);
 
-        private static void OnFloor1(Action<string> body)
+        private static void OnFloor1(Action<string> body, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
         {
             TestGame.InDataDir(dir =>
             {
-                TestGame.StartOnMap(dir);
+                TestGame.StartOnMap(dir, platform);
                 TestGame.OpenFloor("BtnSceneC");
                 body(dir);
                 Assert.Equal(0, EngineHost.Exceptions);
@@ -42,9 +41,9 @@ namespace Game.Tests
             return Screen(item.transform.Find("Coll").GetComponent<Collider2D>().bounds.center);
         }
 
-        private static void Touch(TouchPhase phase, Vector2 pos, int frames = 1)
+        private static void Touch(TouchPhase phase, Vector2 pos, int frames = 1, int finger = 0)
         {
-            EngineHost.Touch(phase, pos);
+            EngineHost.Touch(phase, pos, finger);
             EngineHost.RunFrames(frames);
         }
 
@@ -61,26 +60,41 @@ namespace Game.Tests
             Touch(TouchPhase.Ended, to, 60);
         }
 
+        // Picks the item up and holds it at the right edge until the camera brings to() left of x 900, then moves it there.
+        private static void Carry(BaseItem item, Func<Vector2> to)
+        {
+            Touch(TouchPhase.Began, At(item, true));
+            for (int i = 0; i < 600 && to().x > 900; i++)
+                Touch(TouchPhase.Moved, new Vector2(1250, 300));
+            Touch(TouchPhase.Moved, to(), 3);
+        }
+
         [Fact]
         public void AtmHandsOutItsQuotaAndARemovalFreesASlot()
         {
             OnFloor1(dir =>
             {
                 BaseItem atm = Item("101");
+                BabyItem baby = (BabyItem)Item("106");
                 for (int i = 0; i < 4; i++)
                 {
                     Tap(atm);
                     Assert.Equal(i < 3, EngineHost.Dump("GamePool").Contains("efc_explode_1"));
                     EngineHost.RunFrames(130);
-                    Assert.Equal(Math.Min(i + 1, 3), Count("102"));
+                    // Cards and tops 2 (one of which was on the floor before).
+                    Assert.Equal(Math.Min(i + 1, 3), Count("102") + Count("109") - 1);
                     Assert.Equal(i >= 2, Shown(atm, "Model/Empty"));
                 }
-                Assert.Equal(atm.transform.position.y, Item("102").transform.position.y, 3);
-                GlobalEventSystem.Fire(new BaseEvent("game.remove_item", Item("102").archiveData.index));
-                EngineHost.RunFrame();
+                BaseItem top = Scene.GetItemsByScriptType(163).FindLast(t => t.archiveData.createParentIndex == atm.archiveData.index);
+                Assert.Equal(atm.transform.position.y, top.transform.position.y, 3);
+                // A handed-out top put on the baby is removed by the swap, which frees a slot.
+                Func<Vector2> body = () => Screen(baby.transform.Find("Model/Body").position);
+                Carry(top, body);
+                Touch(TouchPhase.Ended, body(), 60);
+                Assert.Equal(2, baby.GetTopsId());
+                Assert.DoesNotContain(top, Scene.GetItemsByScriptType(163));
                 Assert.False(Shown(atm, "Model/Empty"));
                 Tap(atm);
-                Assert.Equal(3, Count("102"));
                 Assert.True(Shown(atm, "Model/Empty"));
             });
         }
@@ -175,11 +189,9 @@ namespace Game.Tests
             {
                 BaseItem machine = Item("104"), adult = Item("character1"), screen = Item("105");
                 Func<Vector2> body = () => Screen(adult.transform.Find("Model/Body").position);
-                // Held at the right edge, the camera follows to the doctor.
-                Touch(TouchPhase.Began, At(machine, true));
-                for (int i = 0; i < 600 && body().x > 900; i++)
-                    Touch(TouchPhase.Moved, new Vector2(1250, 300));
-                Touch(TouchPhase.Moved, body(), 3);
+                // Held at the right edge, the camera follows to the doctor; the screen is still in view.
+                Carry(machine, body);
+                Assert.InRange(At(screen).x, 60, 1220);
                 // Tops 6: one of the first two cards.
                 Assert.True(Shown(screen, "Model/Displayer") && !Shown(screen, "Model/Displayer/2"));
                 Touch(TouchPhase.Moved, body() + new Vector2(-200, 300), 3);
@@ -188,6 +200,22 @@ namespace Game.Tests
                 Assert.True(Shown(screen, "Model/Displayer"));
                 Touch(TouchPhase.Ended, body(), 3);
                 Assert.False(Shown(screen, "Model/Displayer"));
+            });
+        }
+
+        [Fact]
+        public void ACapLetGoOnTheBabysHeadIsPutOnAndGoesAlong()
+        {
+            OnFloor1(dir =>
+            {
+                BaseItem baby = Item("106"), cap = Item("118");
+                Transform head = baby.transform.Find("Model/Body/Head");
+                Drag(cap, Screen(head.position));
+                Assert.Same(baby, cap.parentItem);
+                Assert.Equal(head.position.y + 0.2f, cap.transform.position.y, 3);
+                Drag(baby, At(baby) + new Vector2(100, 0));
+                Assert.Equal(19.5f, baby.transform.position.x, 3);
+                Assert.Equal(19.5f, cap.transform.position.x, 3);
             });
         }
 
@@ -212,14 +240,25 @@ namespace Game.Tests
                 Assert.Equal(2, Count("108"));
                 Assert.Contains("efc_blink_1", EngineHost.Dump("GamePool"));
 
-                // Locked, the baby keeps its tops and the clothes stay.
-                typeof(CharacterItem).GetField("isLock", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(baby, true);
+                // The medicine held at the mouth by a second finger cures it after a second; meanwhile it keeps its
+                // tops and the clothes stay, until the medicine is taken away.
+                Vector2 mouth = Screen(baby.transform.Find("Model/Body/Head/Face/Mouth").position);
+                Touch(TouchPhase.Began, At(Item("117")), 1, 1);
+                Touch(TouchPhase.Moved, mouth, 50, 1);
+                Assert.Equal("mouth", Sprite(baby, "Model/Body/Head/Face/Mouth"));
+                EngineHost.RunFrames(15);
+                Assert.Equal("mouth_happy", Sprite(baby, "Model/Body/Head/Face/Mouth"));
                 BaseItem top1 = Item("108");
                 Drag(top1, babyBody);
                 Assert.Equal(2, baby.GetTopsId());
                 Assert.Same(top1, Item("108"));
+                Touch(TouchPhase.Moved, mouth + new Vector2(-100, 250), 1, 1);
+                Touch(TouchPhase.Ended, mouth + new Vector2(-100, 250), 60, 1);
+                Drag(top1, babyBody);
+                Assert.Equal(1, baby.GetTopsId());
 
                 // Picked up it looks happy; let go over the crib it lies in it, turned 90 degrees, and blinks.
+                Assert.Equal("mouth", Sprite(baby, "Model/Body/Head/Face/Mouth"));
                 Touch(TouchPhase.Began, At(baby));
                 Assert.Equal("mouth_happy", Sprite(baby, "Model/Body/Head/Face/Mouth"));
                 Touch(TouchPhase.Moved, Screen(crib.transform.position + new Vector3(0, 1.5f)), 3);
@@ -230,7 +269,7 @@ namespace Game.Tests
                 while (f++ < 400 && Sprite(baby, "Model/Body/Head/Face/Eye") != "eye_close")
                     EngineHost.RunFrame();
                 Assert.True(f < 400);
-            });
+            }, RuntimePlatform.Android);
         }
     }
 }

@@ -155,10 +155,7 @@ namespace Game.Tests
         {
             TestGame.InDataDir(dir =>
             {
-                TestGame.Start(dir, SystemLanguage.English, RuntimePlatform.Android);
-                EngineHost.RunFrames(30);
-                EngineHost.Click("UI/MainView/BtnStart");
-                EngineHost.RunFrames(60);
+                TestGame.StartOnMap(dir, RuntimePlatform.Android);
                 TestGame.OpenFloor("BtnSceneC");
                 BaseItem clothes = Item("108");
                 for (int n = 12; n >= 11; n--)

@@ -57,9 +57,9 @@ namespace Game.Tests
         /// <summary>
         /// Starts the game and taps Start on the title, as a player does.
         /// </summary>
-        public static void StartOnMap(string dataDir)
+        public static void StartOnMap(string dataDir, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
         {
-            Start(dataDir);
+            Start(dataDir, SystemLanguage.English, platform);
             EngineHost.RunFrames(30);
             EngineHost.Click("UI/MainView/BtnStart");
             EngineHost.RunFrames(60);
