@@ -15,7 +15,7 @@ public static class Boot
     public static void Start(string dataPath, SystemLanguage language = SystemLanguage.English,
         RuntimePlatform platform = RuntimePlatform.LinuxPlayer, int width = 1280, int height = 720, string web = null)
     {
-        WWW.baseAddress = web ?? new Uri(Path.Combine(AppContext.BaseDirectory, "web")).AbsoluteUri;
+        WWW.baseAddress = string.IsNullOrEmpty(web) ? new Uri(Path.Combine(AppContext.BaseDirectory, "web")).AbsoluteUri : web;
         // Numbers in saves are written with the current culture; keep it fixed.
         CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         EngineHost.persistentDataPath = dataPath;

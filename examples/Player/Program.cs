@@ -38,7 +38,7 @@ public static class Program
             }
         }
         Boot.Start(Path.GetFullPath(string.IsNullOrEmpty(data) ? "saves" : data), Boot.Language(Environment.GetEnvironmentVariable("LANG")),
-            platform, width, height, string.IsNullOrEmpty(web) ? null : web);
+            platform, width, height, web);
 
         string line;
         while ((line = Console.ReadLine()) != null)
