@@ -37,7 +37,7 @@ public static class Boot
     static readonly string[] Codes =
     {
         "da", "Danish", "nl", "Dutch", "en", "English", "fi", "Finnish", "fr", "French", "de", "German", "id", "Indonesian",
-        "ja", "Japanese", "ko", "Korean", "pt", "Portuguese", "ru", "Russian", "es", "Spanish", "sv", "Swedish", "tr", "Turkish"
+        "it", "Italian", "ja", "Japanese", "ko", "Korean", "pt", "Portuguese", "ru", "Russian", "es", "Spanish", "sv", "Swedish", "tr", "Turkish"
     };
 
     /// <summary>A LANG value such as de_DE.UTF-8 or zh_TW as a SystemLanguage: one the game's texts tell apart, else Unknown.</summary>

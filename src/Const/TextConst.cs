@@ -110,6 +110,10 @@ namespace Game.Const
 			{
 				InitIndonesian();
 			}
+			else if(Application.systemLanguage == SystemLanguage.Italian)
+			{
+				InitItalian();
+			}
 			else if(Application.systemLanguage == SystemLanguage.Japanese)
 			{
 				InitJapanese();

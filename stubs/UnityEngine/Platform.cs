@@ -50,7 +50,7 @@ namespace UnityEngine
 
     public enum SystemLanguage
     {
-        Chinese, Danish, Dutch, English, Finnish, French, German, Indonesian, Japanese, Korean, Portuguese, Russian, Spanish,
+        Chinese, Danish, Dutch, English, Finnish, French, German, Indonesian, Italian, Japanese, Korean, Portuguese, Russian, Spanish,
         Swedish, Turkish, ChineseSimplified, ChineseTraditional, Unknown
     }
 

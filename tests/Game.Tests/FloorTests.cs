@@ -118,6 +118,9 @@ namespace Game.Tests
                 Assert.Equal(4, loaded.itemArchiveData.Count);
                 Assert.Equal(2, loaded.storageboxData.Count);
                 Assert.True(loaded.isSBArchiveExist);
+                // Saving the loaded floor keeps the scene's own items findable.
+                loaded.SaveArchiveData(1, new List<BaseItem> { Item(loaded, "cup", 1, 0, 1) }, 12.5f, 1234);
+                Assert.NotNull(loaded.GetItemArchiveData("elevator"));
 
                 // Riders stay on the floor where their vehicle is missing.
                 model.SaveArchiveData(2, new List<BaseItem> { Item(model, "cup", 9, 0, 101) }, 3f, 1234);

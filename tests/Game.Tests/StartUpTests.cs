@@ -80,6 +80,11 @@ namespace Game.Tests
             Run(dir =>
             {
                 EngineHost.RunFrame();
+                Assert.Equal("Acquista", TextConst.TEXT_2);
+            }, SystemLanguage.Italian);
+            Run(dir =>
+            {
+                EngineHost.RunFrame();
                 Assert.Equal("Buy", TextConst.TEXT_2);
             }, SystemLanguage.Unknown);
         }

@@ -499,9 +499,7 @@ namespace Game.Main.Model
             ParseItemArchiveData(jsonStr, list);
             if (mapsData.ContainsKey(mapId))
             {
-                mapsData[mapId].Clear();
-                // The old list is cleared before it is replaced, so anything still holding it,
-                // such as itemArchiveData, is left empty.
+                // The old list is replaced, not cleared: itemArchiveData may still hold it.
                 mapsData[mapId] = list;
             }
             else

@@ -37,8 +37,7 @@ namespace Game.Main.View
         {
             if (prefab == null)
             {
-                // isLoad is never reset, so once a load starts, Open does nothing until a prefab
-                // exists.
+                // Until the view is destroyed, a started load makes Open do nothing more.
                 if (!isLoad)
                 {
                     isLoad = true;
@@ -63,6 +62,7 @@ namespace Game.Main.View
                     Singleton<UIManager>.Instance.RemoveView(this);
                     UnityEngine.Object.Destroy(prefab);
                     prefab = null;
+                    isLoad = false;
                     Singleton<AssetBundleManager>.Instance.UnloadUnusedAssets(false);
                 }
                 else

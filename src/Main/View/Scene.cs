@@ -758,8 +758,8 @@ namespace Game.Main.View
                     if (elevator != null)
                     {
                         cameraManager.SetPositionX(elevator.transform.position.x);
+                        ((ElevatorItem)elevator).SetState(ElevatorItem.State.Open);
                     }
-                    ((ElevatorItem)elevator).SetState(ElevatorItem.State.Open);
                     model.isElevatorTransfer = false;
                 }
 
@@ -1205,6 +1205,10 @@ namespace Game.Main.View
             else if (itemData.scriptType == 2)
             {
                 item = modelTrans.gameObject.AddComponent<PaintBoardItem>();
+            }
+            else if (itemData.scriptType == 3)
+            {
+                item = modelTrans.gameObject.AddComponent<BrushItem>();
             }
             else if (itemData.scriptType == 4)
             {
