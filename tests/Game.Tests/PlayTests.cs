@@ -148,6 +148,15 @@ namespace Game.Tests
                 Drag(At(clothes), P(1180, 300));
                 Assert.Equal(0, clothes.archiveData.layer);
                 Assert.Equal(-2.6f, clothes.transform.position.y, 3);
+
+                // With all children out, the box stays empty when the floor opens again.
+                Drag(At(Item("character3"), 0.3f), P(900, 300), P(700, 400));
+                Drag(At(Item("character4"), 0.3f), P(900, 300), P(600, 400));
+                EngineHost.Click("UI/SceneView/BtnBack");
+                EngineHost.RunFrames(30);
+                TestGame.OpenFloor("BtnSceneC");
+                Assert.Equal(0, Item("character2").archiveData.layer);
+                Assert.Equal(0, Item("character4").archiveData.layer);
             }));
         }
 

@@ -683,7 +683,8 @@ namespace Game.Main.Model
             {
                 isEmptyScene = true;
             }
-            if (storageboxData.Count > 0)
+            // An emptied box is saved too ("[]"), so the save file, not the count, tells.
+            if (storageboxData.Count > 0 || !string.IsNullOrEmpty(Compressor.UnCompress(Singleton<SaveManager>.Instance.LoadStorageBoxArchive())))
             {
                 isSBArchiveExist = true;
             }
