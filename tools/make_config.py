@@ -33,7 +33,7 @@ FIELDS = [
     ('canTouch', '?', 1), ('lockCamera', '?', 0), ('isPoison', '?', 0), ('holdType', 'b', 0),
 ]
 
-# The content set of DESIGN.md; fields left out take the defaults above. placeType 1 is a
+# The content set; fields left out take the defaults above. placeType 1 is a
 # normal item, 1024 a character. Box items are characters (only they can be taken out of the box); their index is the number in the id.
 FIXED = dict(canDrag=0)
 ITEMS = [
