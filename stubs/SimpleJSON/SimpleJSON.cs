@@ -15,7 +15,8 @@ namespace SimpleJSON
         public virtual int Count { get { return 0; } }
         public virtual void Add(JSONNode node) { }
 
-        // Raw text: a string's own value, a number's invariant text; null for a null or missing node.
+        // Raw text: a string's own value, a number's invariant text, "null" for a null or missing node
+        // (which converts to a null string).
         public virtual string Value { get { return ToString(); } }
         public virtual bool IsNull { get { return false; } }
         public JSONArray AsArray { get { return this as JSONArray; } }
