@@ -35,7 +35,7 @@ namespace Game.Main.View
         void OnResourceLoadComplete(BaseEvent evt)
         {
             ResourceLoader loader = evt.sender as ResourceLoader;
-            map = GameObject.Instantiate((GameObject)(object)loader.resource).transform;
+            map = GameObject.Instantiate((GameObject)loader.resource).transform;
             map.name = "Map";
             map.localPosition = new Vector3(0F, 0F, 0F);
             sceneLayer = map.Find("SceneLayer");
