@@ -1,4 +1,5 @@
 using UnityEngine;
+using Game.Const;
 using Game.Core;
 using Game.Main.Event;
 using Game.Core.Loader;
@@ -44,10 +45,10 @@ namespace Game.Main.View
             // position from the prefab layout.
             sceneLayerBorder = sceneLayer.Find("Border").position.x;
             sceneLayerAudio = sceneLayer.Find("Audio");
-            sceneLayer.position = new Vector3(0F, 0F, 0F);
+            sceneLayer.position = new Vector3(0F, 0F, ZAxisConst.SCENE_LAYER_Z);
             // Texture is pushed to z 5 behind the items, while Front, which is optional, is pulled
             // back to z 0.
-            sceneLayer.Find("Texture").position = new Vector3(0F, 0F, 5F);
+            sceneLayer.Find("Texture").position = new Vector3(0F, 0F, ZAxisConst.SCENE_LAYER_TEXTURE_Z);
             sceneLyaerFront = sceneLayer.Find("Texture/Front");
             if (sceneLyaerFront != null)
             {
