@@ -98,18 +98,18 @@ namespace Game.Main.View
 
             var shadow = scrollArea.Find("Shadow");
 
-            var num = shadow.childCount;
+            var childCount = shadow.childCount;
 
-            for (var i = 0; i < num; i++)
+            for (var i = 0; i < childCount; i++)
             {
                 shadows.Add(shadow.GetChild(i).GetComponent<Image>());
             }
 
             var tower = scrollArea.Find("Tower");
 
-            num = tower.childCount;
+            childCount = tower.childCount;
 
-            for (var i = 0; i < num; i++)
+            for (var i = 0; i < childCount; i++)
             {
                 var child = tower.GetChild(i);
 
@@ -128,9 +128,9 @@ namespace Game.Main.View
 
             var line = scrollArea.Find("Line");
 
-            num = line.childCount;
+            childCount = line.childCount;
 
-            for (var i = 0; i < num; i++)
+            for (var i = 0; i < childCount; i++)
             {
                 var child = line.GetChild(i);
 
