@@ -442,8 +442,6 @@ namespace Game.Main.View
 
             btns.Add(btnScript);
 
-            var btn = btnObj.GetComponent<Button>();
-
             // The button would otherwise swallow drag events. Passing BeginDrag, Drag and EndDrag
             // to the ScrollRect lets a drag that starts on a scene button still scroll the map.
             UIEventSystem.Get(btnObj).AddEventListener(EventTriggerType.BeginDrag, delegate(BaseEventData evt)
