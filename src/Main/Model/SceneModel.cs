@@ -69,7 +69,7 @@ namespace Game.Main.Model
         /// <summary>
         /// Starts at int.MinValue.
         /// </summary>
-        public float mapViewScrollX = -2147483648;
+        public float mapViewScrollX = int.MinValue;
 
         public SceneModel()
         {
