@@ -28,7 +28,7 @@ public class Client : MonoBehaviour
     //场景接口
     private SceneController sceneClr;
 
-    private List<Game.Core.Loader.ResourceLoader> loaders = new List<Game.Core.Loader.ResourceLoader>();
+    private List<ResourceLoader> loaders = new List<ResourceLoader>();
 
     public static Client Instance = null;
 
