@@ -73,7 +73,7 @@ namespace Game.Main.View
             // before touching any child after the yield.
             if (www.isDone && www.error == null && this.transform != null)
             {
-                JSONArray jsonArr = SimpleJSON.JSONNode.Parse(www.text).AsArray;
+                JSONArray jsonArr = JSONNode.Parse(www.text).AsArray;
                 string imageUrl = string.Empty;
                 recommendUrl = string.Empty;
                 // Only the first entry named "hospital" is used; a missing "name" key would make
