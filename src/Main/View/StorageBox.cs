@@ -1,5 +1,6 @@
 using Game.Component;
 using Game.Const;
+using Game.Constant;
 using Game.Core;
 using Game.Core.Loader;
 using Game.Main.Event;
@@ -99,7 +100,7 @@ namespace Game.Main.View
             for (int i = 0; i < itemTrans.childCount; i++)
             {
                 BaseItem item = itemTrans.GetChild(i).GetComponent<BaseItem>();
-                if (item != null && item.archiveData.layer == 9)
+                if (item != null && item.archiveData.layer == (int)ItemLayerType.GROUND_BIG)
                 {
                     int j = items.Count;
                     while (j > 0 && items[j - 1].archiveData.y < item.archiveData.y)
