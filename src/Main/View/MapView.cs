@@ -98,18 +98,18 @@ namespace Game.Main.View
 
             var shadow = scrollArea.Find("Shadow");
 
-            var num = shadow.childCount;
+            var childCount = shadow.childCount;
 
-            for (var i = 0; i < num; i++)
+            for (var i = 0; i < childCount; i++)
             {
                 shadows.Add(shadow.GetChild(i).GetComponent<Image>());
             }
 
             var tower = scrollArea.Find("Tower");
 
-            num = tower.childCount;
+            childCount = tower.childCount;
 
-            for (var i = 0; i < num; i++)
+            for (var i = 0; i < childCount; i++)
             {
                 var child = tower.GetChild(i);
 
@@ -128,9 +128,9 @@ namespace Game.Main.View
 
             var line = scrollArea.Find("Line");
 
-            num = line.childCount;
+            childCount = line.childCount;
 
-            for (var i = 0; i < num; i++)
+            for (var i = 0; i < childCount; i++)
             {
                 var child = line.GetChild(i);
 
@@ -441,8 +441,6 @@ namespace Game.Main.View
             btnScript.InitParams(1.01f, 0.95f, 1f, 1f);
 
             btns.Add(btnScript);
-
-            var btn = btnObj.GetComponent<Button>();
 
             // The button would otherwise swallow drag events. Passing BeginDrag, Drag and EndDrag
             // to the ScrollRect lets a drag that starts on a scene button still scroll the map.
