@@ -1,4 +1,5 @@
 using BasicScript.Component;
+using Game.Const;
 using Game.Core;
 using Game.Main.Model;
 using Game.Main.View;
@@ -115,7 +116,7 @@ namespace Game.Component
 			{
 				// Looks up the ambulance by script type 153 and caches it; it stays null if none
 				// exists.
-				BaseItem itemByScriptType = Singleton<Scene>.Instance.GetItemByScriptType(153);
+				BaseItem itemByScriptType = Singleton<Scene>.Instance.GetItemByScriptType(ItemScriptTypeConst.AMBULANCE);
 				if (itemByScriptType != null)
 				{
 					ambulance = (AmbulanceItem)itemByScriptType;

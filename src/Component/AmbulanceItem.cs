@@ -1,3 +1,4 @@
+using Game.Const;
 using Game.Core;
 using Game.Main.Model;
 using Game.XH;
@@ -112,7 +113,7 @@ namespace Game.Component
 				for (int i = 0; i < childItems.Count; i++)
 				{
 					BaseItem baseItem = childItems[i];
-					if (!(baseItem == null) && baseItem.itemData.scriptType == 154)
+					if (!(baseItem == null) && baseItem.itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
 					{
 						// Only the first child with script type 154 is taken as the container.
 						ambulance = (AmbulanceContainerItem)baseItem;
@@ -137,7 +138,7 @@ namespace Game.Component
 				for (int i = 0; i < childItems.Count; i++)
 				{
 					BaseItem baseItem = childItems[i];
-					if (!(baseItem == null) && baseItem.itemData.scriptType == 154)
+					if (!(baseItem == null) && baseItem.itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
 					{
 						ambulance = (AmbulanceContainerItem)baseItem;
 						ambulance.SetState(AmbulanceContainerItem.State.Close);
@@ -191,7 +192,7 @@ namespace Game.Component
 			{
 				BaseItem baseItem = childItems[i];
 				// The container is skipped because it manages its own colliders.
-				if (!(baseItem == null) && baseItem.itemData.scriptType != 154)
+				if (!(baseItem == null) && baseItem.itemData.scriptType != ItemScriptTypeConst.AMBULANCE_CONTAINER)
 				{
 					baseItem.SetAllCollidersEnabled(val);
 				}

@@ -1,3 +1,4 @@
+using Game.Const;
 using Game.Core;
 using Game.Main.Model;
 using Game.Main.View;
@@ -25,7 +26,7 @@ namespace Game.Component
 			base.QuicklyTouch(touchEventData);
 			if (ambulance == null)
 			{
-				BaseItem itemByScriptType = Singleton<Scene>.Instance.GetItemByScriptType(154);
+				BaseItem itemByScriptType = Singleton<Scene>.Instance.GetItemByScriptType(ItemScriptTypeConst.AMBULANCE_CONTAINER);
 				if (itemByScriptType != null)
 				{
 					ambulance = (AmbulanceContainerItem)itemByScriptType;

@@ -1,3 +1,4 @@
+using Game.Const;
 using Game.Core;
 using Game.Main.Model;
 using Game.Main.View;
@@ -27,7 +28,7 @@ namespace Game.Component
 		protected override void OnItemCompTriggerEnter(ColliderData collData)
 		{
 			base.OnItemCompTriggerEnter(collData);
-			if (!(collData.trigger == null) && collData.trigger.type == ItemComponentTrigger.Type.Body && collData.trigger.owner.itemData.scriptType == 1 && !triggers.Contains(collData.trigger))
+			if (!(collData.trigger == null) && collData.trigger.type == ItemComponentTrigger.Type.Body && collData.trigger.owner.itemData.scriptType == ItemScriptTypeConst.CHARACTER && !triggers.Contains(collData.trigger))
 			{
 				triggers.Add(collData.trigger);
 				target = collData.trigger;
@@ -92,7 +93,7 @@ namespace Game.Component
 		{
 			if (displayer == null)
 			{
-				displayer = Singleton<Scene>.Instance.GetItemByScriptType(143);
+				displayer = Singleton<Scene>.Instance.GetItemByScriptType(ItemScriptTypeConst.B_MACHINE_DISPLAYER);
 			}
 			return displayer;
 		}

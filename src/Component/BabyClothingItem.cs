@@ -1,4 +1,5 @@
 using BasicScript.Component;
+using Game.Const;
 using Game.Core;
 using Game.Main.Model;
 using Game.Manager;
@@ -121,7 +122,7 @@ namespace Game.Component
 		{
 			base.gameObject.SetActive(true);
 			// It stays unfolded only on a parent of type 3 or script type 17.
-			if (parentItem != null && (parentItem.itemData.type == 3 || parentItem.itemData.scriptType == 17))
+			if (parentItem != null && (parentItem.itemData.type == ItemTypeConst.HANGER || parentItem.itemData.scriptType == ItemScriptTypeConst.CLOTHING_MACHINE))
 			{
 				SetState(State.Unfold);
 			}
@@ -141,7 +142,7 @@ namespace Game.Component
 		{
 			// While an unfolded garment is dragged, contacts with hand triggers on layer 12 are
 			// ignored.
-			if (isDrag && state == State.Unfold && collision.gameObject.layer == 12)
+			if (isDrag && state == State.Unfold && collision.gameObject.layer == LayerConst.ITEM_COMPONENT)
 			{
 				ItemComponentTrigger component = collision.gameObject.GetComponent<ItemComponentTrigger>();
 				if (component != null && (component.type == ItemComponentTrigger.Type.LeftHand || component.type == ItemComponentTrigger.Type.RightHand))
@@ -159,7 +160,7 @@ namespace Game.Component
 				for (int i = 0; i < itemCompColls.Count; i++)
 				{
 					ItemComponentTrigger.Type type = itemCompColls[i].trigger.type;
-					if (type == ItemComponentTrigger.Type.Body && itemCompColls[i].trigger.owner.itemData.scriptType == 123 && ((BabyItem)itemCompColls[i].trigger.owner).ChangeTops(this))
+					if (type == ItemComponentTrigger.Type.Body && itemCompColls[i].trigger.owner.itemData.scriptType == ItemScriptTypeConst.BABY && ((BabyItem)itemCompColls[i].trigger.owner).ChangeTops(this))
 					{
 						// A successful swap removes this garment; the baby's old tops are dropped
 						// as a new item.
@@ -182,7 +183,7 @@ namespace Game.Component
 
 		protected override bool CanPlaceOnPlatform(BaseItem item)
 		{
-			if (childItems.Count > 0 && item.itemData.type == 3)
+			if (childItems.Count > 0 && item.itemData.type == ItemTypeConst.HANGER)
 			{
 				return false;
 			}

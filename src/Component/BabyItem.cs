@@ -132,7 +132,7 @@ namespace Game.Component
 			{
 				ColliderData colliderData2 = platformColls[j];
 				// Lies only on a script type 149 platform whose collider is at or below the baby.
-				if (colliderData2.item.itemData.scriptType == 149 && colliderData2.coll.transform.position.y <= transform.position.y && colliderData2.item.CanLie() && colliderData2.item.AttachItem(this, DepthType.Ahead, AttachType.LieLeftPlace, false))
+				if (colliderData2.item.itemData.scriptType == ItemScriptTypeConst.BABY_BED && colliderData2.coll.transform.position.y <= transform.position.y && colliderData2.item.CanLie() && colliderData2.item.AttachItem(this, DepthType.Ahead, AttachType.LieLeftPlace, false))
 				{
 					PlacePointData placePointData2 = CheckPlatform(transform.position, 10, colliderData2.item.GetPlatform(), false, true, 90f);
 					if (placePointData2.result)
