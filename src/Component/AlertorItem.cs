@@ -45,7 +45,7 @@ namespace Game.Component
 			waitTimer += Time.deltaTime;
 			// Past 0.3 s the timer restarts and the index advances, so odd counts show green and
 			// even counts show red.
-			if (!(waitTimer <= 0.3f))
+			if (waitTimer > 0.3f)
 			{
 				waitTimer = 0f;
 				curIndex++;

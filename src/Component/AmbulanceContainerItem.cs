@@ -78,8 +78,7 @@ namespace Game.Component
 				XHTransform.SetLocalRotationZ(leftTyre, moveTimer * 180f);
 				XHTransform.SetLocalRotationZ(rightTyre, moveTimer * 180f);
 			}
-			// Anim.Static is the zero value, so any nonzero value means a slide is in progress.
-			if (anim != 0)
+			if (anim != Anim.Static)
 			{
 				animTimer += Time.deltaTime;
 				if (anim == Anim.Open)
@@ -88,7 +87,7 @@ namespace Game.Component
 					tempVal = Mathf.Lerp(originalDoorX, endDoorX, animTimer);
 					SetDoorLocalX(tempVal);
 					SetCollOffsetX(tempVal);
-					if (!(animTimer < 1f))
+					if (animTimer >= 1f)
 					{
 						anim = Anim.Static;
 					}
@@ -169,7 +168,7 @@ namespace Game.Component
 		{
 			base.QuicklyTouch(touchEventData);
 			// Taps are ignored while driving or mid-slide, so a slide can never restart halfway.
-			if (isMove || anim != 0)
+			if (isMove || anim != Anim.Static)
 			{
 				return;
 			}

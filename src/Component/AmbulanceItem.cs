@@ -100,7 +100,7 @@ namespace Game.Component
 
 		public void MoveToPoint0()
 		{
-			if (!isPlayAnim && type == 1 && !isPlayAnim)
+			if (!isPlayAnim && type == 1)
 			{
 				// Shifts right first, then animates back, so the ambulance drives into its
 				// original spot.
@@ -113,7 +113,7 @@ namespace Game.Component
 				for (int i = 0; i < childItems.Count; i++)
 				{
 					BaseItem baseItem = childItems[i];
-					if (!(baseItem == null) && baseItem.itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
+					if (baseItem != null && baseItem.itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
 					{
 						// Only the first child with script type 154 is taken as the container.
 						ambulance = (AmbulanceContainerItem)baseItem;
@@ -138,7 +138,7 @@ namespace Game.Component
 				for (int i = 0; i < childItems.Count; i++)
 				{
 					BaseItem baseItem = childItems[i];
-					if (!(baseItem == null) && baseItem.itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
+					if (baseItem != null && baseItem.itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
 					{
 						ambulance = (AmbulanceContainerItem)baseItem;
 						ambulance.SetState(AmbulanceContainerItem.State.Close);
@@ -192,7 +192,7 @@ namespace Game.Component
 			{
 				BaseItem baseItem = childItems[i];
 				// The container is skipped because it manages its own colliders.
-				if (!(baseItem == null) && baseItem.itemData.scriptType != ItemScriptTypeConst.AMBULANCE_CONTAINER)
+				if (baseItem != null && baseItem.itemData.scriptType != ItemScriptTypeConst.AMBULANCE_CONTAINER)
 				{
 					baseItem.SetAllCollidersEnabled(val);
 				}

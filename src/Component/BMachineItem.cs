@@ -28,7 +28,7 @@ namespace Game.Component
 		protected override void OnItemCompTriggerEnter(ColliderData collData)
 		{
 			base.OnItemCompTriggerEnter(collData);
-			if (!(collData.trigger == null) && collData.trigger.type == ItemComponentTrigger.Type.Body && collData.trigger.owner.itemData.scriptType == ItemScriptTypeConst.CHARACTER && !triggers.Contains(collData.trigger))
+			if (collData.trigger != null && collData.trigger.type == ItemComponentTrigger.Type.Body && collData.trigger.owner.itemData.scriptType == ItemScriptTypeConst.CHARACTER && !triggers.Contains(collData.trigger))
 			{
 				triggers.Add(collData.trigger);
 				target = collData.trigger;
@@ -42,7 +42,7 @@ namespace Game.Component
 			triggers.Remove(collData.trigger);
 			// Only losing the current target changes the display; the most recent remaining
 			// trigger takes over.
-			if (!(collData.trigger != target))
+			if (collData.trigger == target)
 			{
 				if (triggers.Count > 0)
 				{
@@ -78,7 +78,7 @@ namespace Game.Component
 		{
 			if (target != null)
 			{
-				if (GetDisplayer() != null && target != null && target.owner != null)
+				if (GetDisplayer() != null && target.owner != null)
 				{
 					((BMachineDisplayerItem)GetDisplayer()).ShowDisplayer((CharacterItem)target.owner);
 				}

@@ -101,7 +101,7 @@ namespace Game.Component
 			for (int i = 0; i < itemColls.Count; i++)
 			{
 				ColliderData colliderData = itemColls[i];
-				if (colliderData == null || !(colliderData.item != null) || !colliderData.item.CanSit() || !colliderData.item.AttachItem(this, DepthType.Front, AttachType.Sit, false))
+				if (colliderData == null || colliderData.item == null || !colliderData.item.CanSit() || !colliderData.item.AttachItem(this, DepthType.Front, AttachType.Sit, false))
 				{
 					continue;
 				}
