@@ -49,8 +49,7 @@ namespace Game.Component
 			{
 				waitTimer = 0f;
 				curIndex++;
-				bool flag = curIndex % 2 == 0;
-				SetLampState(flag);
+				SetLampState(curIndex % 2 == 0);
 			}
 		}
 
@@ -64,15 +63,13 @@ namespace Game.Component
 				// lamp red.
 				curIndex = 1;
 				waitTimer = 0f;
-				bool flag = curIndex % 2 == 0;
-				SetLampState(flag);
+				SetLampState(curIndex % 2 == 0);
 			}
 			else
 			{
 				SetState(State.Close);
 				curIndex = 0;
-				bool flag2 = curIndex % 2 == 0;
-				SetLampState(flag2);
+				SetLampState(curIndex % 2 == 0);
 			}
 		}
 
