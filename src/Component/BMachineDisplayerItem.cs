@@ -21,30 +21,30 @@ namespace Game.Component
 		/// </summary>
 		public void ShowDisplayer(CharacterItem item)
 		{
-			Transform transform = model.Find("Displayer");
+			Transform displayer = model.Find("Displayer");
 			if (item == null)
 			{
-				XHTransform.SetObjectActive(transform, false);
+				XHTransform.SetObjectActive(displayer, false);
 			}
 			else
 			{
-				XHTransform.SetObjectActive(transform, true);
+				XHTransform.SetObjectActive(displayer, true);
 				int topsId = item.GetTopsId();
-				int num = 2;
+				int shownIndex = 2;
 				if (topsId > 4 && topsId < 12)
 				{
-					num = UnityEngine.Random.Range(0, 2);
+					shownIndex = UnityEngine.Random.Range(0, 2);
 				}
-				int childCount = transform.childCount;
+				int childCount = displayer.childCount;
 				for (int i = 0; i < childCount; i++)
 				{
-					if (i == num)
+					if (i == shownIndex)
 					{
-						transform.GetChild(i).gameObject.SetActive(true);
+						displayer.GetChild(i).gameObject.SetActive(true);
 					}
 					else
 					{
-						transform.GetChild(i).gameObject.SetActive(false);
+						displayer.GetChild(i).gameObject.SetActive(false);
 					}
 				}
 			}

@@ -66,8 +66,8 @@ namespace Game.Component
 			if (!isInitBody)
 			{
 				isInitBody = true;
-				Transform transform = Singleton<AssetBundleManager>.Instance.characterResource.transform;
-				ChangeSprite(body.Find("Sprite"), transform.Find("Model/Body/BabyClothing/" + itemData.topsId));
+				Transform resource = Singleton<AssetBundleManager>.Instance.characterResource.transform;
+				ChangeSprite(body.Find("Sprite"), resource.Find("Model/Body/BabyClothing/" + itemData.topsId));
 			}
 		}
 

@@ -67,8 +67,8 @@ namespace Game.Component
 
 		public override void InitTops(int id)
 		{
-			Transform transform = Singleton<AssetBundleManager>.Instance.characterResource.transform;
-			body.SetTops(id, transform.Find("Model/Body/BabyClothing/" + id));
+			Transform resource = Singleton<AssetBundleManager>.Instance.characterResource.transform;
+			body.SetTops(id, resource.Find("Model/Body/BabyClothing/" + id));
 		}
 
 		protected override void ResetPosition()
