@@ -51,12 +51,12 @@ namespace Game.Component
 			{
 				return false;
 			}
-			ItemData babyClothingDataByTopsId = Singleton<SceneModel>.Instance.GetBabyClothingDataByTopsId(body.topsId);
-			if (babyClothingDataByTopsId != null)
+			ItemData oldClothingData = Singleton<SceneModel>.Instance.GetBabyClothingDataByTopsId(body.topsId);
+			if (oldClothingData != null)
 			{
-				BaseItem baseItem = Singleton<Scene>.Instance.CreateItem(babyClothingDataByTopsId.id, transform.position);
+				BaseItem oldClothing = Singleton<Scene>.Instance.CreateItem(oldClothingData.id, transform.position);
 				// The dropped old garment lands 0.4 units below the baby.
-				baseItem.DropDown(transform.position + new Vector3(0f, -0.4f, 0f));
+				oldClothing.DropDown(transform.position + new Vector3(0f, -0.4f, 0f));
 			}
 			InitTops(tops.itemData.topsId);
 			Singleton<AudioManager>.Instance.PlaySound("sound_explode");
@@ -130,18 +130,18 @@ namespace Game.Component
 			}
 			for (int j = 0; j < platformColls.Count; j++)
 			{
-				ColliderData colliderData2 = platformColls[j];
+				ColliderData colliderData = platformColls[j];
 				// Lies only on a script type 149 platform whose collider is at or below the baby.
-				if (colliderData2.item.itemData.scriptType == ItemScriptTypeConst.BABY_BED && colliderData2.coll.transform.position.y <= transform.position.y && colliderData2.item.CanLie() && colliderData2.item.AttachItem(this, DepthType.Ahead, AttachType.LieLeftPlace, false))
+				if (colliderData.item.itemData.scriptType == ItemScriptTypeConst.BABY_BED && colliderData.coll.transform.position.y <= transform.position.y && colliderData.item.CanLie() && colliderData.item.AttachItem(this, DepthType.Ahead, AttachType.LieLeftPlace, false))
 				{
-					PlacePointData placePointData2 = CheckPlatform(transform.position, 10, colliderData2.item.GetPlatform(), false, true, 90f);
-					if (placePointData2.result)
+					PlacePointData placePointData = CheckPlatform(transform.position, 10, colliderData.item.GetPlatform(), false, true, 90f);
+					if (placePointData.result)
 					{
-						FreeFall(transform.position, placePointData2.position);
+						FreeFall(transform.position, placePointData.position);
 					}
 					else
 					{
-						FreeFall(transform.position, colliderData2.item.model.position);
+						FreeFall(transform.position, colliderData.item.model.position);
 					}
 					return;
 				}
