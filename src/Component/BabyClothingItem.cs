@@ -82,10 +82,10 @@ namespace Game.Component
 
 		public void SetFoldSprite(int id)
 		{
-			SpriteRenderer component = icon.GetComponent<SpriteRenderer>();
-			component.sprite = spriteAssets.GetSprite(id.ToString());
+			SpriteRenderer iconRenderer = icon.GetComponent<SpriteRenderer>();
+			iconRenderer.sprite = spriteAssets.GetSprite(id.ToString());
 			// Raises the icon by half its height so it sits on its bottom edge.
-			icon.localPosition = new Vector3(0f, component.bounds.size.y / 2f, 0f);
+			icon.localPosition = new Vector3(0f, iconRenderer.bounds.size.y / 2f, 0f);
 		}
 
 		private void ChangeSprite(Transform targetTrans, Transform spriteTrans)
@@ -144,8 +144,8 @@ namespace Game.Component
 			// ignored.
 			if (isDrag && state == State.Unfold && collision.gameObject.layer == LayerConst.ITEM_COMPONENT)
 			{
-				ItemComponentTrigger component = collision.gameObject.GetComponent<ItemComponentTrigger>();
-				if (component != null && (component.type == ItemComponentTrigger.Type.LeftHand || component.type == ItemComponentTrigger.Type.RightHand))
+				ItemComponentTrigger trigger = collision.gameObject.GetComponent<ItemComponentTrigger>();
+				if (trigger != null && (trigger.type == ItemComponentTrigger.Type.LeftHand || trigger.type == ItemComponentTrigger.Type.RightHand))
 				{
 					return;
 				}
