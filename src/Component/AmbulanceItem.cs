@@ -34,19 +34,19 @@ namespace Game.Component
 			base.Init(data);
 			// scriptParams is "1,dist" for type 1 and "2,sceneId,dist1,dist2" otherwise; malformed
 			// values throw here.
-			string[] array = data.itemData.scriptParams.Split(',');
-			type = int.Parse(array[0]);
+			string[] args = data.itemData.scriptParams.Split(',');
+			type = int.Parse(args[0]);
 			if (type == 1)
 			{
 				moveDists = new float[1];
-				moveDists[0] = float.Parse(array[1]);
+				moveDists[0] = float.Parse(args[1]);
 			}
 			else
 			{
-				changeSceneId = int.Parse(array[1]);
+				changeSceneId = int.Parse(args[1]);
 				moveDists = new float[2];
-				moveDists[0] = float.Parse(array[2]);
-				moveDists[1] = float.Parse(array[3]);
+				moveDists[0] = float.Parse(args[2]);
+				moveDists[1] = float.Parse(args[3]);
 			}
 		}
 
@@ -112,11 +112,11 @@ namespace Game.Component
 				SetChildsEnabled(false);
 				for (int i = 0; i < childItems.Count; i++)
 				{
-					BaseItem baseItem = childItems[i];
-					if (baseItem != null && baseItem.itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
+					BaseItem child = childItems[i];
+					if (child != null && child.itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
 					{
 						// Only the first child with script type 154 is taken as the container.
-						ambulance = (AmbulanceContainerItem)baseItem;
+						ambulance = (AmbulanceContainerItem)child;
 						ambulance.SetState(AmbulanceContainerItem.State.Close);
 						ambulance.IsMove(true);
 						break;
@@ -137,10 +137,10 @@ namespace Game.Component
 				SetChildsEnabled(false);
 				for (int i = 0; i < childItems.Count; i++)
 				{
-					BaseItem baseItem = childItems[i];
-					if (baseItem != null && baseItem.itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
+					BaseItem child = childItems[i];
+					if (child != null && child.itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
 					{
-						ambulance = (AmbulanceContainerItem)baseItem;
+						ambulance = (AmbulanceContainerItem)child;
 						ambulance.SetState(AmbulanceContainerItem.State.Close);
 						ambulance.IsMove(true);
 						break;
@@ -190,11 +190,11 @@ namespace Game.Component
 			SetPlatformColliderEnable(val);
 			for (int i = 0; i < childItems.Count; i++)
 			{
-				BaseItem baseItem = childItems[i];
+				BaseItem child = childItems[i];
 				// The container is skipped because it manages its own colliders.
-				if (baseItem != null && baseItem.itemData.scriptType != ItemScriptTypeConst.AMBULANCE_CONTAINER)
+				if (child != null && child.itemData.scriptType != ItemScriptTypeConst.AMBULANCE_CONTAINER)
 				{
-					baseItem.SetAllCollidersEnabled(val);
+					child.SetAllCollidersEnabled(val);
 				}
 			}
 		}
