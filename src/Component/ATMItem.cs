@@ -43,8 +43,8 @@ namespace Game.Component
 			}
 			else
 			{
-				Transform itemTrans = model.Find("CreatePoint");
-				BaseItem item = Singleton<Scene>.Instance.CreateItem(itemData.createIds[UnityEngine.Random.Range(0, itemData.createIds.Length)], itemTrans.position);
+				Transform createPoint = model.Find("CreatePoint");
+				BaseItem item = Singleton<Scene>.Instance.CreateItem(itemData.createIds[UnityEngine.Random.Range(0, itemData.createIds.Length)], createPoint.position);
 				if (item != null)
 				{
 					AddCreateItem(item);
