@@ -33,7 +33,7 @@ namespace Game.Component
 		private float endDoorX;
 		private Anim anim;
 		private float animTimer;
-		private float tempVal;
+		private float doorX;
 		private State state;
 		private AmbulanceItem ambulance;
 		private FrameAnimation light1Anim;
@@ -84,18 +84,18 @@ namespace Game.Component
 				if (anim == Anim.Open)
 				{
 					// Lerp clamps, so once animTimer passes 1 the door rests at endDoorX.
-					tempVal = Mathf.Lerp(originalDoorX, endDoorX, animTimer);
-					SetDoorLocalX(tempVal);
-					SetCollOffsetX(tempVal);
+					doorX = Mathf.Lerp(originalDoorX, endDoorX, animTimer);
+					SetDoorLocalX(doorX);
+					SetCollOffsetX(doorX);
 					if (animTimer >= 1f)
 					{
 						anim = Anim.Static;
 					}
 					return;
 				}
-				tempVal = Mathf.Lerp(endDoorX, originalDoorX, animTimer);
-				SetDoorLocalX(tempVal);
-				SetCollOffsetX(tempVal);
+				doorX = Mathf.Lerp(endDoorX, originalDoorX, animTimer);
+				SetDoorLocalX(doorX);
+				SetCollOffsetX(doorX);
 				// Only a finished close notifies the ambulance, which may then drive away.
 				if (animTimer >= 1f)
 				{
