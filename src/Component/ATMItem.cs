@@ -32,7 +32,7 @@ namespace Game.Component
 			CheckState();
 		}
 
-		public override void QuicklyTouch(Main.Model.TouchEventData touchEventData)
+		public override void QuicklyTouch(TouchEventData touchEventData)
 		{
 			base.QuicklyTouch(touchEventData);
 			// A missing create list or a full quota only plays the error sound; nothing is

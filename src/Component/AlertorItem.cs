@@ -53,7 +53,7 @@ namespace Game.Component
 			}
 		}
 
-		public override void QuicklyTouch(Main.Model.TouchEventData touchEventData)
+		public override void QuicklyTouch(TouchEventData touchEventData)
 		{
 			base.QuicklyTouch(touchEventData);
 			if (state == State.Close)

@@ -21,7 +21,7 @@ namespace Game.Component
 			base.Init(data);
 		}
 
-		public override void QuicklyTouch(Main.Model.TouchEventData touchEventData)
+		public override void QuicklyTouch(TouchEventData touchEventData)
 		{
 			base.QuicklyTouch(touchEventData);
 			if (ambulance == null)

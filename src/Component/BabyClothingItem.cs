@@ -120,7 +120,7 @@ namespace Game.Component
 
 		public void CheckState()
 		{
-			base.gameObject.SetActive(true);
+			gameObject.SetActive(true);
 			// It stays unfolded only on a parent of type 3 or script type 17.
 			if (parentItem != null && (parentItem.itemData.type == ItemTypeConst.HANGER || parentItem.itemData.scriptType == ItemScriptTypeConst.CLOTHING_MACHINE))
 			{
