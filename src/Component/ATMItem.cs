@@ -32,7 +32,7 @@ namespace Game.Component
 			CheckState();
 		}
 
-		public override void QuicklyTouch(Main.Model.TouchEventData touchEventData)
+		public override void QuicklyTouch(TouchEventData touchEventData)
 		{
 			base.QuicklyTouch(touchEventData);
 			// A missing create list or a full quota only plays the error sound; nothing is
@@ -43,8 +43,8 @@ namespace Game.Component
 			}
 			else
 			{
-				Transform itemTrans = model.Find("CreatePoint");
-				BaseItem item = Singleton<Scene>.Instance.CreateItem(itemData.createIds[UnityEngine.Random.Range(0, itemData.createIds.Length)], itemTrans.position);
+				Transform createPoint = model.Find("CreatePoint");
+				BaseItem item = Singleton<Scene>.Instance.CreateItem(itemData.createIds[UnityEngine.Random.Range(0, itemData.createIds.Length)], createPoint.position);
 				if (item != null)
 				{
 					AddCreateItem(item);

@@ -45,16 +45,15 @@ namespace Game.Component
 			waitTimer += Time.deltaTime;
 			// Past 0.3 s the timer restarts and the index advances, so odd counts show green and
 			// even counts show red.
-			if (!(waitTimer <= 0.3f))
+			if (waitTimer > 0.3f)
 			{
 				waitTimer = 0f;
 				curIndex++;
-				bool flag = curIndex % 2 == 0;
-				SetLampState(flag);
+				SetLampState(curIndex % 2 == 0);
 			}
 		}
 
-		public override void QuicklyTouch(Main.Model.TouchEventData touchEventData)
+		public override void QuicklyTouch(TouchEventData touchEventData)
 		{
 			base.QuicklyTouch(touchEventData);
 			if (state == State.Close)
@@ -64,15 +63,13 @@ namespace Game.Component
 				// lamp red.
 				curIndex = 1;
 				waitTimer = 0f;
-				bool flag = curIndex % 2 == 0;
-				SetLampState(flag);
+				SetLampState(curIndex % 2 == 0);
 			}
 			else
 			{
 				SetState(State.Close);
 				curIndex = 0;
-				bool flag2 = curIndex % 2 == 0;
-				SetLampState(flag2);
+				SetLampState(curIndex % 2 == 0);
 			}
 		}
 

@@ -1,4 +1,5 @@
 using BasicScript.Component;
+using Game.Const;
 using Game.Core;
 using Game.Main.Model;
 using Game.Main.View;
@@ -32,7 +33,7 @@ namespace Game.Component
 		private float endDoorX;
 		private Anim anim;
 		private float animTimer;
-		private float tempVal;
+		private float doorX;
 		private State state;
 		private AmbulanceItem ambulance;
 		private FrameAnimation light1Anim;
@@ -77,25 +78,24 @@ namespace Game.Component
 				XHTransform.SetLocalRotationZ(leftTyre, moveTimer * 180f);
 				XHTransform.SetLocalRotationZ(rightTyre, moveTimer * 180f);
 			}
-			// Anim.Static is the zero value, so any nonzero value means a slide is in progress.
-			if (anim != 0)
+			if (anim != Anim.Static)
 			{
 				animTimer += Time.deltaTime;
 				if (anim == Anim.Open)
 				{
 					// Lerp clamps, so once animTimer passes 1 the door rests at endDoorX.
-					tempVal = Mathf.Lerp(originalDoorX, endDoorX, animTimer);
-					SetDoorLocalX(tempVal);
-					SetCollOffsetX(tempVal);
-					if (!(animTimer < 1f))
+					doorX = Mathf.Lerp(originalDoorX, endDoorX, animTimer);
+					SetDoorLocalX(doorX);
+					SetCollOffsetX(doorX);
+					if (animTimer >= 1f)
 					{
 						anim = Anim.Static;
 					}
 					return;
 				}
-				tempVal = Mathf.Lerp(endDoorX, originalDoorX, animTimer);
-				SetDoorLocalX(tempVal);
-				SetCollOffsetX(tempVal);
+				doorX = Mathf.Lerp(endDoorX, originalDoorX, animTimer);
+				SetDoorLocalX(doorX);
+				SetCollOffsetX(doorX);
 				// Only a finished close notifies the ambulance, which may then drive away.
 				if (animTimer >= 1f)
 				{
@@ -115,7 +115,7 @@ namespace Game.Component
 			{
 				// Looks up the ambulance by script type 153 and caches it; it stays null if none
 				// exists.
-				BaseItem itemByScriptType = Singleton<Scene>.Instance.GetItemByScriptType(153);
+				BaseItem itemByScriptType = Singleton<Scene>.Instance.GetItemByScriptType(ItemScriptTypeConst.AMBULANCE);
 				if (itemByScriptType != null)
 				{
 					ambulance = (AmbulanceItem)itemByScriptType;
@@ -168,7 +168,7 @@ namespace Game.Component
 		{
 			base.QuicklyTouch(touchEventData);
 			// Taps are ignored while driving or mid-slide, so a slide can never restart halfway.
-			if (isMove || anim != 0)
+			if (isMove || anim != Anim.Static)
 			{
 				return;
 			}

@@ -1,3 +1,4 @@
+using Game.Const;
 using Game.Core;
 using Game.Main.Model;
 using Game.Main.View;
@@ -20,12 +21,12 @@ namespace Game.Component
 			base.Init(data);
 		}
 
-		public override void QuicklyTouch(Main.Model.TouchEventData touchEventData)
+		public override void QuicklyTouch(TouchEventData touchEventData)
 		{
 			base.QuicklyTouch(touchEventData);
 			if (ambulance == null)
 			{
-				BaseItem itemByScriptType = Singleton<Scene>.Instance.GetItemByScriptType(154);
+				BaseItem itemByScriptType = Singleton<Scene>.Instance.GetItemByScriptType(ItemScriptTypeConst.AMBULANCE_CONTAINER);
 				if (itemByScriptType != null)
 				{
 					ambulance = (AmbulanceContainerItem)itemByScriptType;

@@ -1,3 +1,4 @@
+using Game.Const;
 using Game.Core;
 using Game.Main.Model;
 using Game.Main.View;
@@ -27,7 +28,7 @@ namespace Game.Component
 		protected override void OnItemCompTriggerEnter(ColliderData collData)
 		{
 			base.OnItemCompTriggerEnter(collData);
-			if (!(collData.trigger == null) && collData.trigger.type == ItemComponentTrigger.Type.Body && collData.trigger.owner.itemData.scriptType == 1 && !triggers.Contains(collData.trigger))
+			if (collData.trigger != null && collData.trigger.type == ItemComponentTrigger.Type.Body && collData.trigger.owner.itemData.scriptType == ItemScriptTypeConst.CHARACTER && !triggers.Contains(collData.trigger))
 			{
 				triggers.Add(collData.trigger);
 				target = collData.trigger;
@@ -41,7 +42,7 @@ namespace Game.Component
 			triggers.Remove(collData.trigger);
 			// Only losing the current target changes the display; the most recent remaining
 			// trigger takes over.
-			if (!(collData.trigger != target))
+			if (collData.trigger == target)
 			{
 				if (triggers.Count > 0)
 				{
@@ -77,7 +78,7 @@ namespace Game.Component
 		{
 			if (target != null)
 			{
-				if (GetDisplayer() != null && target != null && target.owner != null)
+				if (GetDisplayer() != null && target.owner != null)
 				{
 					((BMachineDisplayerItem)GetDisplayer()).ShowDisplayer((CharacterItem)target.owner);
 				}
@@ -92,7 +93,7 @@ namespace Game.Component
 		{
 			if (displayer == null)
 			{
-				displayer = Singleton<Scene>.Instance.GetItemByScriptType(143);
+				displayer = Singleton<Scene>.Instance.GetItemByScriptType(ItemScriptTypeConst.B_MACHINE_DISPLAYER);
 			}
 			return displayer;
 		}
