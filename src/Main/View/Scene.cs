@@ -319,8 +319,8 @@ namespace Game.Main.View
         /// </summary>
         private void AddItemModelLoader(Transform trans, int layer)
         {
-            int num = trans.childCount;
-            for (int i = num - 1; i >= 0; i--)
+            int childCount = trans.childCount;
+            for (int i = childCount - 1; i >= 0; i--)
             {
                 Transform childTrans = trans.GetChild(i);
                 ItemData itemData = null;
@@ -390,8 +390,8 @@ namespace Game.Main.View
         /// </summary>
         private void AddChildItemModelLoader(ItemArchiveData parentItem, Transform parentTrans, int layer, int mapId)
         {
-            int num = parentTrans.childCount;
-            for (int i = 0; i < num; i++)
+            int childCount = parentTrans.childCount;
+            for (int i = 0; i < childCount; i++)
             {
                 Transform childTrans = parentTrans.GetChild(i);
                 string[] strs = childTrans.name.Split(',');
@@ -502,8 +502,8 @@ namespace Game.Main.View
 
         private void ClearItem(Transform trans)
         {
-            int num = trans.childCount;
-            for (int i = num - 1; i >= 0; i--)
+            int childCount = trans.childCount;
+            for (int i = childCount - 1; i >= 0; i--)
                 GameObject.DestroyImmediate(trans.GetChild(i).gameObject);
         }
 
