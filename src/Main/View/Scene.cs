@@ -293,7 +293,7 @@ namespace Game.Main.View
         private void OnAmulanceLoadComplete(BaseEvent evt)
         {
             ResourceLoader loader = evt.sender as ResourceLoader;
-            Transform trans = (UnityEngine.Object.Instantiate(loader.resource as GameObject)).transform as Transform;
+            Transform trans = (UnityEngine.Object.Instantiate(loader.resource as GameObject)).transform;
             AddItemModelLoader(trans, 10);
             // The instance was only read for its child layout. The items become separate objects,
             // so the template is destroyed.
