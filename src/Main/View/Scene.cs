@@ -2220,19 +2220,19 @@ namespace Game.Main.View
 
         public void ChangeBrush(string id)
         {
-            List<BaseItem> erasers = GetItemsByScriptType(3);
+            List<BaseItem> brushes = GetItemsByScriptType(3);
             Color32 paintColor = new Color32();
-            for (var i = 0; i < erasers.Count; i++)
+            for (var i = 0; i < brushes.Count; i++)
             {
-                BrushItem tool = (BrushItem)erasers[i];
-                if (tool.archiveData.itemData.id.Equals(id))
+                BrushItem brush = (BrushItem)brushes[i];
+                if (brush.archiveData.itemData.id.Equals(id))
                 {
-                    tool.SetState(BrushItem.State.Up);
-                    paintColor = tool.paintColor;
+                    brush.SetState(BrushItem.State.Up);
+                    paintColor = brush.paintColor;
                 }
                 else
                 {
-                    tool.SetState(BrushItem.State.Default);
+                    brush.SetState(BrushItem.State.Default);
                 }
             }
             var board = GetItemByScriptType(2);
