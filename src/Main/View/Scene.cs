@@ -227,12 +227,12 @@ namespace Game.Main.View
             bool containA = false;
             for (int i = 0; i < model.itemArchiveData.Count; i++)
             {
-                if (!containE && model.itemArchiveData[i].itemData.scriptType == 73)
+                if (!containE && model.itemArchiveData[i].itemData.scriptType == ItemScriptTypeConst.ELEVATOR)
                 {
                     containE = true;
                 }
 
-                if (!containA && model.itemArchiveData[i].itemData.scriptType == 153)
+                if (!containA && model.itemArchiveData[i].itemData.scriptType == ItemScriptTypeConst.AMBULANCE)
                 {
                     containA = true;
                 }
@@ -658,12 +658,12 @@ namespace Game.Main.View
             {
                 ItemArchiveData data = model.itemArchiveData[i];
 
-                if (!containE && data.itemData.scriptType == 73)
+                if (!containE && data.itemData.scriptType == ItemScriptTypeConst.ELEVATOR)
                 {
                     containE = true;
                 }
 
-                if (!containA && data.itemData.scriptType == 153)
+                if (!containA && data.itemData.scriptType == ItemScriptTypeConst.AMBULANCE)
                 {
                     containA = true;
                 }
@@ -722,8 +722,8 @@ namespace Game.Main.View
                 SetSunMoonEnviroment(false);
             }
 
-            BaseItem elevator = GetItemByScriptType(73);
-            BaseItem ambulance = GetItemByScriptType(153);
+            BaseItem elevator = GetItemByScriptType(ItemScriptTypeConst.ELEVATOR);
+            BaseItem ambulance = GetItemByScriptType(ItemScriptTypeConst.AMBULANCE);
             // Zone items (101 elevator, 102 ambulance) that have no parent are re-parented under
             // their vehicle at the saved local position.
             if (elevator != null || ambulance != null)
@@ -1482,7 +1482,7 @@ namespace Game.Main.View
                 item.transform.SetParent(map.distLayerItem);
                 // Depth slots differ by layer: scriptType 5 in the far layer goes in front, other
                 // far items ahead, box items front, and scene items behind.
-                if (item.itemData.scriptType == 5)
+                if (item.itemData.scriptType == ItemScriptTypeConst.SUN)
                     depthManager.AddToDistLayer(item.depthSystem, DepthType.Front);
                 else
                     depthManager.AddToDistLayer(item.depthSystem, DepthType.Ahead);
@@ -1894,7 +1894,7 @@ namespace Game.Main.View
                         // box items are skipped so a touchable item further down can be taken
                         // instead.
                         if (toucheItem.archiveData.layer == 9
-                            && toucheItem.itemData.scriptType != 1)
+                            && toucheItem.itemData.scriptType != ItemScriptTypeConst.CHARACTER)
                         {
                             toucheItem = null;
                             continue;
@@ -1928,7 +1928,7 @@ namespace Game.Main.View
             if (toucheItem != null)
             {
                 // 处理收纳盒与场景层级物件的互斥交互
-                if ((toucheItem.archiveData.layer == 9 && toucheItem.itemData.scriptType != 1)
+                if ((toucheItem.archiveData.layer == 9 && toucheItem.itemData.scriptType != ItemScriptTypeConst.CHARACTER)
                     || (touchEvtData.inSBArea && toucheItem.archiveData.layer != 9))
                 {
                     toucheItem = null;
@@ -2220,7 +2220,7 @@ namespace Game.Main.View
 
         public void ChangeBrush(string id)
         {
-            List<BaseItem> brushes = GetItemsByScriptType(3);
+            List<BaseItem> brushes = GetItemsByScriptType(ItemScriptTypeConst.BRUSH);
             Color32 paintColor = new Color32();
             for (var i = 0; i < brushes.Count; i++)
             {
@@ -2235,7 +2235,7 @@ namespace Game.Main.View
                     brush.SetState(BrushItem.State.Default);
                 }
             }
-            var board = GetItemByScriptType(2);
+            var board = GetItemByScriptType(ItemScriptTypeConst.PAINT_BOARD);
 
             if (board != null)
             {
