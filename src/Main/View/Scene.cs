@@ -1,6 +1,7 @@
 using BasicScript;
 using Game.Component;
 using Game.Const;
+using Game.Constant;
 using Game.Core;
 using Game.Core.Loader;
 using Game.Main.Controller;
@@ -249,7 +250,7 @@ namespace Game.Main.View
             for (int i = model.storageboxData.Count - 1; i >= 0; i--)
             {
                 ItemArchiveData data = model.storageboxData[i];
-                if (data.mapId == mapData.id || (containE && data.mapId == 101) || (containA && data.mapId == 102))
+                if (data.mapId == mapData.id || (containE && data.mapId == (int)MapType.ELEVATOR) || (containA && data.mapId == (int)MapType.AMBULANCE))
                 {
                     data.layer = 0;
                     model.storageboxData.RemoveAt(i);
@@ -354,7 +355,7 @@ namespace Game.Main.View
                         itemArchiveData.index = model.GenerateItemIndex();
                         itemArchiveData.localX = childTrans.localPosition.x;
                         itemArchiveData.localY = childTrans.localPosition.y;
-                        itemArchiveData.mapId = 102;
+                        itemArchiveData.mapId = (int)MapType.AMBULANCE;
                         model.ambulanceData.Add(itemArchiveData);
                     }
                 }
@@ -424,14 +425,14 @@ namespace Game.Main.View
                             archiveData = BaseItem.CreateBasicData(itemData, 0, childTrans.position.x, childTrans.position.y, true);
                             archiveData.localX = childTrans.localPosition.x;
                             archiveData.localY = childTrans.localPosition.y;
-                            archiveData.mapId = 102;
+                            archiveData.mapId = (int)MapType.AMBULANCE;
                             archiveData.layer = 0;
                         }
                         else if (archiveData.mapId == 0)
                         {
                             archiveData.localX = childTrans.localPosition.x;
                             archiveData.localY = childTrans.localPosition.y;
-                            archiveData.mapId = 102;
+                            archiveData.mapId = (int)MapType.AMBULANCE;
                             archiveData.layer = 0;
                         }
                     }
@@ -735,7 +736,7 @@ namespace Game.Main.View
                     {
                         if (elevator != null)
                         {
-                            if (item.archiveData.mapId == 101 && item.parentItem == null)
+                            if (item.archiveData.mapId == (int)MapType.ELEVATOR && item.parentItem == null)
                             {
                                 elevator.AttachItem(item, DepthType.Behind, BaseItem.AttachType.Place, false);
                                 item.SetLocalPosition(item.archiveData.localX, item.archiveData.localY);
@@ -743,7 +744,7 @@ namespace Game.Main.View
                         }
                         if (ambulance != null)
                         {
-                            if (item.archiveData.mapId == 102 && item.parentItem == null)
+                            if (item.archiveData.mapId == (int)MapType.AMBULANCE && item.parentItem == null)
                             {
                                 ambulance.AttachItem(item, DepthType.Behind, BaseItem.AttachType.Place, false);
                                 item.SetLocalPosition(item.archiveData.localX, item.archiveData.localY);
