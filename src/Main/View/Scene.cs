@@ -883,547 +883,547 @@ namespace Game.Main.View
                     GameObject.Destroy(rigidbody2d);
             }
 
-            if (itemData.scriptType == 1)
+            if (itemData.scriptType == ItemScriptTypeConst.CHARACTER)
             {
                 item = modelTrans.gameObject.AddComponent<CharacterItem>();
             }
-            else if (itemData.scriptType == 36)
+            else if (itemData.scriptType == ItemScriptTypeConst.CUP)
             {
                 item = modelTrans.gameObject.AddComponent<CupItem>();
             }
-            else if (itemData.scriptType == 37)
+            else if (itemData.scriptType == ItemScriptTypeConst.WATER_DISPENSER)
             {
                 item = modelTrans.gameObject.AddComponent<WaterDispenserItem>();
             }
-            else if (itemData.scriptType == 38)
+            else if (itemData.scriptType == ItemScriptTypeConst.CREATE_ITEM_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<CreateItemMachineItem>();
             }
-            else if (itemData.scriptType == 52)
+            else if (itemData.scriptType == ItemScriptTypeConst.ATM)
             {
                 item = modelTrans.gameObject.AddComponent<ATMItem>();
             }
-            else if (itemData.scriptType == 65)
+            else if (itemData.scriptType == ItemScriptTypeConst.VENDING_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<VendingMachineItem>();
             }
-            else if (itemData.scriptType == 66)
+            else if (itemData.scriptType == ItemScriptTypeConst.VENDING_MACHINE_BOX)
             {
                 item = modelTrans.gameObject.AddComponent<VendingMachineBoxItem>();
 
             }
-            else if (itemData.scriptType == 94)
+            else if (itemData.scriptType == ItemScriptTypeConst.DEFIBRILLATORITEM)
             {
                 item = modelTrans.gameObject.AddComponent<DefibrillatorItem>();
             }
-            else if (itemData.scriptType == 95)
+            else if (itemData.scriptType == ItemScriptTypeConst.ROPE)
             {
                 item = modelTrans.gameObject.AddComponent<RopeItem>();
 
             }
-            else if (itemData.scriptType == 96)
+            else if (itemData.scriptType == ItemScriptTypeConst.BREATHING_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<BreathingMachineItem>();
             }
-            else if (itemData.scriptType == 97)
+            else if (itemData.scriptType == ItemScriptTypeConst.QUEUING_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<QueuingMachineItem>();
 
             }
-            else if (itemData.scriptType == 98)
+            else if (itemData.scriptType == ItemScriptTypeConst.NUMBER_CARD)
             {
                 item = modelTrans.gameObject.AddComponent<NumberCardItem>();
 
             }
-            else if (itemData.scriptType == 99)
+            else if (itemData.scriptType == ItemScriptTypeConst.CALL_NUMBER_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<CallNumberItem>();
 
             }
-            else if (itemData.scriptType == 100)
+            else if (itemData.scriptType == ItemScriptTypeConst.HEIGHT_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<HeightMachineItem>();
 
             }
-            else if (itemData.scriptType == 101)
+            else if (itemData.scriptType == ItemScriptTypeConst.COPYING_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<CopyingMachineItem>();
             }
-            else if (itemData.scriptType == 93)
+            else if (itemData.scriptType == ItemScriptTypeConst.BEVERAGE)
             {
                 item = modelTrans.gameObject.AddComponent<BeverageItem>();
 
             }
-            else if (itemData.scriptType == 83)
+            else if (itemData.scriptType == ItemScriptTypeConst.WIND_BELL)
             {
                 item = modelTrans.gameObject.AddComponent<WindBellItem>();
 
             }
-            else if (itemData.scriptType == 51)
+            else if (itemData.scriptType == ItemScriptTypeConst.DRAG_MODEL)
             {
                 item = modelTrans.gameObject.AddComponent<DragModelItem>();
 
             }
-            else if (itemData.scriptType == 14)
+            else if (itemData.scriptType == ItemScriptTypeConst.CLOTHING)
             {
                 item = modelTrans.gameObject.AddComponent<ClothingItem>();
 
             }
-            else if (itemData.scriptType == 21)
+            else if (itemData.scriptType == ItemScriptTypeConst.FAN)
             {
                 item = modelTrans.gameObject.AddComponent<FanItem>();
 
             }
-            else if (itemData.scriptType == 102)
+            else if (itemData.scriptType == ItemScriptTypeConst.WASHING_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<WashingMachineItem>();
 
             }
-            else if (itemData.scriptType == 103)
+            else if (itemData.scriptType == ItemScriptTypeConst.ITEM_CREATOR)
             {
                 item = modelTrans.gameObject.AddComponent<ItemCreatorItem>();
 
             }
-            else if (itemData.scriptType == 104)
+            else if (itemData.scriptType == ItemScriptTypeConst.FLOWERPOT)
             {
                 item = modelTrans.gameObject.AddComponent<FlowerpotItem>();
 
             }
-            else if (itemData.scriptType == 105)
+            else if (itemData.scriptType == ItemScriptTypeConst.WATERPOT)
             {
                 item = modelTrans.gameObject.AddComponent<WateringPotItem>();
 
             }
-            else if (itemData.scriptType == 106)
+            else if (itemData.scriptType == ItemScriptTypeConst.DEFIBRILLATOR_DISPLAYER)
             {
                 item = modelTrans.gameObject.AddComponent<DefibrillatorDisplayerItem>();
 
             }
-            else if (itemData.scriptType == 107)
+            else if (itemData.scriptType == ItemScriptTypeConst.ROTATE_ITEM)
             {
                 item = modelTrans.gameObject.AddComponent<RotateItem>();
 
             }
-            else if (itemData.scriptType == 108)
+            else if (itemData.scriptType == ItemScriptTypeConst.EYE_MACHINE_DISPLAYER)
             {
                 item = modelTrans.gameObject.AddComponent<EyeMachineDisplayerItem>();
 
             }
-            else if (itemData.scriptType == 109)
+            else if (itemData.scriptType == ItemScriptTypeConst.EYE_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<EyeMachineItem>();
 
             }
-            else if (itemData.scriptType == 110)
+            else if (itemData.scriptType == ItemScriptTypeConst.EYE_MACHINE_BOX)
             {
                 item = modelTrans.gameObject.AddComponent<EyeMachineBoxItem>();
 
             }
-            else if (itemData.scriptType == 171)
+            else if (itemData.scriptType == ItemScriptTypeConst.EYE_TEST_TOOL)
             {
                 item = modelTrans.gameObject.AddComponent<EyeTestToolItem>();
 
             }
-            else if (itemData.scriptType == 111)
+            else if (itemData.scriptType == ItemScriptTypeConst.BODY_SCANNER)
             {
                 item = modelTrans.gameObject.AddComponent<BodyScannerItem>();
 
             }
-            else if (itemData.scriptType == 112)
+            else if (itemData.scriptType == ItemScriptTypeConst.BODY_SCANNER_DISPLAYER)
             {
                 item = modelTrans.gameObject.AddComponent<BodyScannerDisplayerItem>();
 
             }
-            else if (itemData.scriptType == 114)
+            else if (itemData.scriptType == ItemScriptTypeConst.TOOTH_MACHINE_DISPLAYER)
             {
                 item = modelTrans.gameObject.AddComponent<ToothMachineDisplayerItem>();
 
             }
-            else if (itemData.scriptType == 113)
+            else if (itemData.scriptType == ItemScriptTypeConst.TOOTH_TOOL)
             {
                 item = modelTrans.gameObject.AddComponent<ToothToolItem>();
 
             }
-            else if (itemData.scriptType == 115)
+            else if (itemData.scriptType == ItemScriptTypeConst.SELECT_CREATE_ITEM)
             {
                 item = modelTrans.gameObject.AddComponent<SelectCreateItemItem>();
             }
-            else if (itemData.scriptType == 116)
+            else if (itemData.scriptType == ItemScriptTypeConst.NEEDLE_TUBING)
             {
                 item = modelTrans.gameObject.AddComponent<NeedleTubingItem>();
             }
-            else if (itemData.scriptType == 117)
+            else if (itemData.scriptType == ItemScriptTypeConst.SIT_LIE_BED)
             {
                 item = modelTrans.gameObject.AddComponent<SitLieBeDItem>();
             }
-            else if (itemData.scriptType == 118)
+            else if (itemData.scriptType == ItemScriptTypeConst.BODY_DATA_DISPLAYER)
             {
                 item = modelTrans.gameObject.AddComponent<BodyDataItem>();
 
             }
-            else if (itemData.scriptType == 7)
+            else if (itemData.scriptType == ItemScriptTypeConst.CONTAINER)
             {
                 item = modelTrans.gameObject.AddComponent<ContainerItem>();
             }
-            else if (itemData.scriptType == 80)
+            else if (itemData.scriptType == ItemScriptTypeConst.TOOTH_BRUSH)
             {
                 item = modelTrans.gameObject.AddComponent<ToothBrushItem>();
 
             }
-            else if (itemData.scriptType == 77)
+            else if (itemData.scriptType == ItemScriptTypeConst.CLICK_CHANGER)
             {
                 item = modelTrans.gameObject.AddComponent<ClickChangerItem>();
 
             }
-            else if (itemData.scriptType == 32)
+            else if (itemData.scriptType == ItemScriptTypeConst.PACKING_BOX)
             {
                 item = modelTrans.gameObject.AddComponent<PackingBoxItem>();
 
             }
-            else if (itemData.scriptType == 119)
+            else if (itemData.scriptType == ItemScriptTypeConst.STETHOSCOPE)
             {
                 item = modelTrans.gameObject.AddComponent<StethoscopeItem>();
 
             }
-            else if (itemData.scriptType == 89)
+            else if (itemData.scriptType == ItemScriptTypeConst.WATER_BOTTLE)
             {
                 item = modelTrans.gameObject.AddComponent<WaterBottleItem>();
 
             }
-            else if (itemData.scriptType == 120)
+            else if (itemData.scriptType == ItemScriptTypeConst.THERMOOMETER)
             {
                 item = modelTrans.gameObject.AddComponent<ThermometerItem>();
 
             }
-            else if (itemData.scriptType == 121)
+            else if (itemData.scriptType == ItemScriptTypeConst.TOUCH_MOVE)
             {
                 item = modelTrans.gameObject.AddComponent<TouchMoveItem>();
             }
-            else if (itemData.scriptType == 122)
+            else if (itemData.scriptType == ItemScriptTypeConst.BANDAGE)
             {
                 item = modelTrans.gameObject.AddComponent<BandageItem>();
 
             }
-            else if (itemData.scriptType == 123)
+            else if (itemData.scriptType == ItemScriptTypeConst.BABY)
             {
                 item = modelTrans.gameObject.AddComponent<BabyItem>();
             }
-            else if (itemData.scriptType == 124)
+            else if (itemData.scriptType == ItemScriptTypeConst.OXYGEN_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<OxygenMachineItem>();
 
             }
-            else if (itemData.scriptType == 125)
+            else if (itemData.scriptType == ItemScriptTypeConst.OPERATION_BED)
             {
                 item = modelTrans.gameObject.AddComponent<OperationBedItem>();
 
             }
-            else if (itemData.scriptType == 127)
+            else if (itemData.scriptType == ItemScriptTypeConst.OPERATION_DISPLAYER)
             {
                 item = modelTrans.gameObject.AddComponent<OperationDisplayerItem>();
 
             }
-            else if (itemData.scriptType == 126)
+            else if (itemData.scriptType == ItemScriptTypeConst.OPERATION_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<OperationMachineItem>();
 
             }
-            else if (itemData.scriptType == 128)
+            else if (itemData.scriptType == ItemScriptTypeConst.CT)
             {
                 item = modelTrans.gameObject.AddComponent<CTItem>();
 
             }
-            else if (itemData.scriptType == 129)
+            else if (itemData.scriptType == ItemScriptTypeConst.CT_BED)
             {
                 item = modelTrans.gameObject.AddComponent<CTBedItem>();
 
             }
-            else if (itemData.scriptType == 75)
+            else if (itemData.scriptType == ItemScriptTypeConst.CLOCK_A)
             {
                 item = modelTrans.gameObject.AddComponent<ClockAItem>();
 
             }
-            else if (itemData.scriptType == 130)
+            else if (itemData.scriptType == ItemScriptTypeConst.CLOCK_B)
             {
                 item = modelTrans.gameObject.AddComponent<ClockBItem>();
 
             }
-            else if (itemData.scriptType == 131)
+            else if (itemData.scriptType == ItemScriptTypeConst.DYNAMO)
             {
                 item = modelTrans.gameObject.AddComponent<DynamoItem>();
 
             }
-            else if (itemData.scriptType == 132)
+            else if (itemData.scriptType == ItemScriptTypeConst.ELEMENT_CREATOR)
             {
                 item = modelTrans.gameObject.AddComponent<ElementCreatorItem>();
 
             }
-            else if (itemData.scriptType == 133)
+            else if (itemData.scriptType == ItemScriptTypeConst.ELECTRIC_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<ElectricMachineItem>();
 
             }
-            else if (itemData.scriptType == 134)
+            else if (itemData.scriptType == ItemScriptTypeConst.MEDICINE_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<MedicineMachineItem>();
 
             }
-            else if (itemData.scriptType == 135)
+            else if (itemData.scriptType == ItemScriptTypeConst.TEST_TUBE)
             {
                 item = modelTrans.gameObject.AddComponent<TestTubeItem>();
 
             }
-            else if (itemData.scriptType == 136)
+            else if (itemData.scriptType == ItemScriptTypeConst.MEDICINE_CONVEYOR)
             {
                 item = modelTrans.gameObject.AddComponent<MedicineConveyorItem>();
 
             }
-            else if (itemData.scriptType == 137)
+            else if (itemData.scriptType == ItemScriptTypeConst.LINK_ROPE)
             {
                 item = modelTrans.gameObject.AddComponent<LinkRopeItem>();
 
             }
-            else if (itemData.scriptType == 138)
+            else if (itemData.scriptType == ItemScriptTypeConst.MEDICINE_PACKER)
             {
                 item = modelTrans.gameObject.AddComponent<MedicinePackerItem>();
             }
-            else if (itemData.scriptType == 140)
+            else if (itemData.scriptType == ItemScriptTypeConst.B_MACHINE)
             {
                 item = modelTrans.gameObject.AddComponent<BMachineItem>();
             }
-            else if (itemData.scriptType == 139)
+            else if (itemData.scriptType == ItemScriptTypeConst.POS)
             {
                 item = modelTrans.gameObject.AddComponent<POSItem>();
             }
-            else if (itemData.scriptType == 141)
+            else if (itemData.scriptType == ItemScriptTypeConst.CREDIT_CARD)
             {
                 item = modelTrans.gameObject.AddComponent<CreditCardItem>();
             }
-            else if (itemData.scriptType == 20)
+            else if (itemData.scriptType == ItemScriptTypeConst.PUSH_PULL_CABINET)
             {
                 item = modelTrans.gameObject.AddComponent<PushPullCabinetItem>();
             }
-            else if (itemData.scriptType == 2)
+            else if (itemData.scriptType == ItemScriptTypeConst.PAINT_BOARD)
             {
                 item = modelTrans.gameObject.AddComponent<PaintBoardItem>();
             }
-            else if (itemData.scriptType == 3)
+            else if (itemData.scriptType == ItemScriptTypeConst.BRUSH)
             {
                 item = modelTrans.gameObject.AddComponent<BrushItem>();
             }
-            else if (itemData.scriptType == 4)
+            else if (itemData.scriptType == ItemScriptTypeConst.BOARD_ERASER)
             {
                 item = modelTrans.gameObject.AddComponent<BoardEraserItem>();
             }
-            else if (itemData.scriptType == 142)
+            else if (itemData.scriptType == ItemScriptTypeConst.PAINT_BRUSH)
             {
                 item = modelTrans.gameObject.AddComponent<PaintBrushItem>();
             }
-            else if (itemData.scriptType == 143)
+            else if (itemData.scriptType == ItemScriptTypeConst.B_MACHINE_DISPLAYER)
             {
                 item = modelTrans.gameObject.AddComponent<BMachineDisplayerItem>();
             }
-            else if (itemData.scriptType == 144)
+            else if (itemData.scriptType == ItemScriptTypeConst.FEEDER)
             {
                 item = modelTrans.gameObject.AddComponent<FeederItem>();
             }
-            else if (itemData.scriptType == 145)
+            else if (itemData.scriptType == ItemScriptTypeConst.KETTLE)
             {
                 item = modelTrans.gameObject.AddComponent<KettleItem>();
             }
-            else if (itemData.scriptType == 146)
+            else if (itemData.scriptType == ItemScriptTypeConst.MOUND)
             {
                 item = modelTrans.gameObject.AddComponent<MoundItem>();
             }
-            else if (itemData.scriptType == 147)
+            else if (itemData.scriptType == ItemScriptTypeConst.GROW_PLANT)
             {
                 item = modelTrans.gameObject.AddComponent<GrowPlantItem>();
             }
-            else if (itemData.scriptType == 148)
+            else if (itemData.scriptType == ItemScriptTypeConst.SPRINKER)
             {
                 item = modelTrans.gameObject.AddComponent<SprinklerItem>();
             }
-            else if (itemData.scriptType == 64)
+            else if (itemData.scriptType == ItemScriptTypeConst.SHOWER_NOZZLE)
             {
                 item = modelTrans.gameObject.AddComponent<ShowerNozzleItem>();
             }
-            else if (itemData.scriptType == 40)
+            else if (itemData.scriptType == ItemScriptTypeConst.WATER)
             {
                 item = modelTrans.gameObject.AddComponent<WaterItem>();
             }
-            else if (itemData.scriptType == 55)
+            else if (itemData.scriptType == ItemScriptTypeConst.CLOSESTOOL)
             {
                 item = modelTrans.gameObject.AddComponent<ClosestoolItem>();
             }
-            else if (itemData.scriptType == 23)
+            else if (itemData.scriptType == ItemScriptTypeConst.KIDDIE_RIDE)
             {
                 item = modelTrans.gameObject.AddComponent<KiddieRideItem>();
             }
-            else if (itemData.scriptType == 149)
+            else if (itemData.scriptType == ItemScriptTypeConst.BABY_BED)
             {
                 item = modelTrans.gameObject.AddComponent<BabyBedItem>();
             }
-            else if (itemData.scriptType == 150)
+            else if (itemData.scriptType == ItemScriptTypeConst.SWIM_RING)
             {
                 item = modelTrans.gameObject.AddComponent<SwimRingItem>();
             }
-            else if (itemData.scriptType == 73)
+            else if (itemData.scriptType == ItemScriptTypeConst.ELEVATOR)
             {
                 item = modelTrans.gameObject.AddComponent<ElevatorItem>();
             }
-            else if (itemData.scriptType == 151)
+            else if (itemData.scriptType == ItemScriptTypeConst.SWING)
             {
                 item = modelTrans.gameObject.AddComponent<SwingItem>();
             }
-            else if (itemData.scriptType == 152)
+            else if (itemData.scriptType == ItemScriptTypeConst.FACE_SPRAY)
             {
                 item = modelTrans.gameObject.AddComponent<Face1aSprayItem>();
             }
-            else if (itemData.scriptType == 44)
+            else if (itemData.scriptType == ItemScriptTypeConst.TREASURE)
             {
                 item = modelTrans.gameObject.AddComponent<TreasureItem>();
             }
-            else if (itemData.scriptType == 42)
+            else if (itemData.scriptType == ItemScriptTypeConst.TREASURE_KEY)
             {
                 item = modelTrans.gameObject.AddComponent<TreasureKeyItem>();
             }
-            else if (itemData.scriptType == 43)
+            else if (itemData.scriptType == ItemScriptTypeConst.TREASURE_KEY_BOX)
             {
                 item = modelTrans.gameObject.AddComponent<TreasureKeyBoxItem>();
             }
-            else if (itemData.scriptType == 153)
+            else if (itemData.scriptType == ItemScriptTypeConst.AMBULANCE)
             {
                 item = modelTrans.gameObject.AddComponent<AmbulanceItem>();
             }
-            else if (itemData.scriptType == 154)
+            else if (itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
             {
                 item = modelTrans.gameObject.AddComponent<AmbulanceContainerItem>();
             }
-            else if (itemData.scriptType == 155)
+            else if (itemData.scriptType == ItemScriptTypeConst.TELEPHONE_BOOTH_PHONE)
             {
                 item = modelTrans.gameObject.AddComponent<TelephoneBoothPhoneItem>();
             }
-            else if (itemData.scriptType == 156)
+            else if (itemData.scriptType == ItemScriptTypeConst.STRETCHER)
             {
                 item = modelTrans.gameObject.AddComponent<StretcherItem>();
             }
-            else if (itemData.scriptType == 157)
+            else if (itemData.scriptType == ItemScriptTypeConst.RIDE)
             {
                 item = modelTrans.gameObject.AddComponent<RideItem>();
             }
-            else if (itemData.scriptType == 160)
+            else if (itemData.scriptType == ItemScriptTypeConst.INFUSION_BAG)
             {
                 item = modelTrans.gameObject.AddComponent<InfusionBagItem>();
             }
-            else if (itemData.scriptType == 161)
+            else if (itemData.scriptType == ItemScriptTypeConst.INFUSION_BRACELET)
             {
                 item = modelTrans.gameObject.AddComponent<InfusionBraceletItem>();
             }
-            else if (itemData.scriptType == 159)
+            else if (itemData.scriptType == ItemScriptTypeConst.INFUSION_SUPPORT)
             {
                 item = modelTrans.gameObject.AddComponent<InfusionSupportItem>();
             }
-            else if (itemData.scriptType == 84)
+            else if (itemData.scriptType == ItemScriptTypeConst.TV)
             {
                 item = modelTrans.gameObject.AddComponent<TVItem>();
             }
-            else if (itemData.scriptType == 58)
+            else if (itemData.scriptType == ItemScriptTypeConst.FAUCET)
             {
                 item = modelTrans.gameObject.AddComponent<FaucetItem>();
             }
-            else if (itemData.scriptType == 49)
+            else if (itemData.scriptType == ItemScriptTypeConst.TRASHCAN)
             {
                 item = modelTrans.gameObject.AddComponent<TrashcanItem>();
             }
-            else if (itemData.scriptType == 162)
+            else if (itemData.scriptType == ItemScriptTypeConst.TISSUE_BOX_B)
             {
                 item = modelTrans.gameObject.AddComponent<TissueBoxBItem>();
             }
-            else if (itemData.scriptType == 163)
+            else if (itemData.scriptType == ItemScriptTypeConst.BABY_CLOTHING)
             {
                 item = modelTrans.gameObject.AddComponent<BabyClothingItem>();
             }
-            else if (itemData.scriptType == 164)
+            else if (itemData.scriptType == ItemScriptTypeConst.ELEVATOR_BUTTON)
             {
                 item = modelTrans.gameObject.AddComponent<ElevatorButtonItem>();
             }
-            else if (itemData.scriptType == 165)
+            else if (itemData.scriptType == ItemScriptTypeConst.STETHOSCOPE_BOX)
             {
                 item = modelTrans.gameObject.AddComponent<StethoscopeBoxItem>();
             }
-            else if (itemData.scriptType == 85)
+            else if (itemData.scriptType == ItemScriptTypeConst.CLICK_ANIM_CHANGER)
             {
                 item = modelTrans.gameObject.AddComponent<ClickAnimChangerItem>();
             }
-            else if (itemData.scriptType == 166)
+            else if (itemData.scriptType == ItemScriptTypeConst.ALERTOR)
             {
                 item = modelTrans.gameObject.AddComponent<AlertorItem>();
             }
-            else if (itemData.scriptType == 62)
+            else if (itemData.scriptType == ItemScriptTypeConst.SUITCASE)
             {
                 item = modelTrans.gameObject.AddComponent<SuitcaseItem>();
             }
-            else if (itemData.scriptType == 79)
+            else if (itemData.scriptType == ItemScriptTypeConst.CLICK_SHOW)
             {
                 item = modelTrans.gameObject.AddComponent<ClickShowItem>();
             }
-            else if (itemData.scriptType == 167)
+            else if (itemData.scriptType == ItemScriptTypeConst.THERMOOMETER_B)
             {
                 item = modelTrans.gameObject.AddComponent<ThermometerBItem>();
             }
-            else if (itemData.scriptType == 168)
+            else if (itemData.scriptType == ItemScriptTypeConst.TRASHCAN_B)
             {
                 item = modelTrans.gameObject.AddComponent<TrashcanBItem>();
             }
-            else if (itemData.scriptType == 76)
+            else if (itemData.scriptType == ItemScriptTypeConst.LAMP)
             {
                 item = modelTrans.gameObject.AddComponent<LampItem>();
             }
-            else if (itemData.scriptType == 30)
+            else if (itemData.scriptType == ItemScriptTypeConst.FOOD)
             {
                 item = modelTrans.gameObject.AddComponent<FoodItem>();
             }
-            else if (itemData.scriptType == 169)
+            else if (itemData.scriptType == ItemScriptTypeConst.DOUBLE_DOOR_CABINET)
             {
                 item = modelTrans.gameObject.AddComponent<DoubleDoorCabinetItem>();
             }
-            else if (itemData.scriptType == 15)
+            else if (itemData.scriptType == ItemScriptTypeConst.SHOES)
             {
                 item = modelTrans.gameObject.AddComponent<ShoesItem>();
             }
-            else if (itemData.scriptType == 170)
+            else if (itemData.scriptType == ItemScriptTypeConst.FACE_MASK)
             {
                 item = modelTrans.gameObject.AddComponent<FaceMaskItem>();
             }
-            else if (itemData.scriptType == 87)
+            else if (itemData.scriptType == ItemScriptTypeConst.TVB)
             {
                 item = modelTrans.gameObject.AddComponent<TVBItem>();
             }
-            else if (itemData.scriptType == 86)
+            else if (itemData.scriptType == ItemScriptTypeConst.SPEAKER)
             {
                 item = modelTrans.gameObject.AddComponent<SpeakerItem>();
             }
-            else if (itemData.scriptType == 172)
+            else if (itemData.scriptType == ItemScriptTypeConst.OPERATION_LAMP)
             {
                 item = modelTrans.gameObject.AddComponent<OperationLampItem>();
             }
-            else if (itemData.scriptType == 173)
+            else if (itemData.scriptType == ItemScriptTypeConst.OPERATION_ECG)
             {
                 item = modelTrans.gameObject.AddComponent<OperationECGItem>();
             }
-            else if (itemData.scriptType == 174)
+            else if (itemData.scriptType == ItemScriptTypeConst.ELETRIC_BRAKE)
             {
                 item = modelTrans.gameObject.AddComponent<EletricBrakeItem>();
             }
-            else if (itemData.scriptType == 175)
+            else if (itemData.scriptType == ItemScriptTypeConst.GEM_BOX)
             {
                 item = modelTrans.gameObject.AddComponent<GemBoxItem>();
             }
-            else if (itemData.scriptType == 176)
+            else if (itemData.scriptType == ItemScriptTypeConst.BREATHING_MASK)
             {
                 item = modelTrans.gameObject.AddComponent<BreathingMaskItem>();
             }
-            else if (itemData.scriptType == 177)
+            else if (itemData.scriptType == ItemScriptTypeConst.AMBULANCE_LAMP)
             {
                 item = modelTrans.gameObject.AddComponent<AmbulanceLampItem>();
             }
