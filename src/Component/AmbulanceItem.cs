@@ -23,7 +23,7 @@ namespace Game.Component
 		private float originalY;
 		private float waitChangeSceneTimer;
 		private int changeSceneId;
-		private AmbulanceContainerItem ambulance;
+		private AmbulanceContainerItem container;
 
 		public AmbulanceItem()
 		{
@@ -67,9 +67,9 @@ namespace Game.Component
 				XHTransform.SetX(transform, Mathf.Lerp(startMoveX, targetMoveX, animTimer));
 				if (animTimer >= 1f)
 				{
-					if (ambulance != null)
+					if (container != null)
 					{
-						ambulance.IsMove(false);
+						container.IsMove(false);
 					}
 					isPlayAnim = false;
 					// Children come back only after the first leg; after the second they stay
@@ -116,9 +116,9 @@ namespace Game.Component
 					if (child != null && child.itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
 					{
 						// Only the first child with script type 154 is taken as the container.
-						ambulance = (AmbulanceContainerItem)child;
-						ambulance.SetState(AmbulanceContainerItem.State.Close);
-						ambulance.IsMove(true);
+						container = (AmbulanceContainerItem)child;
+						container.SetState(AmbulanceContainerItem.State.Close);
+						container.IsMove(true);
 						break;
 					}
 				}
@@ -140,9 +140,9 @@ namespace Game.Component
 					BaseItem child = childItems[i];
 					if (child != null && child.itemData.scriptType == ItemScriptTypeConst.AMBULANCE_CONTAINER)
 					{
-						ambulance = (AmbulanceContainerItem)child;
-						ambulance.SetState(AmbulanceContainerItem.State.Close);
-						ambulance.IsMove(true);
+						container = (AmbulanceContainerItem)child;
+						container.SetState(AmbulanceContainerItem.State.Close);
+						container.IsMove(true);
 						break;
 					}
 				}
@@ -159,9 +159,9 @@ namespace Game.Component
 				animTimer = 0f;
 				isPlayAnim = true;
 				SetChildsEnabled(false);
-				if (ambulance != null)
+				if (container != null)
 				{
-					ambulance.IsMove(true);
+					container.IsMove(true);
 				}
 			}
 		}

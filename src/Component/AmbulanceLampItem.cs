@@ -10,7 +10,7 @@ namespace Game.Component
 	/// </summary>
 	public class AmbulanceLampItem : BaseItem
 	{
-		private AmbulanceContainerItem ambulance;
+		private AmbulanceContainerItem container;
 
 		public AmbulanceLampItem()
 		{
@@ -24,17 +24,17 @@ namespace Game.Component
 		public override void QuicklyTouch(TouchEventData touchEventData)
 		{
 			base.QuicklyTouch(touchEventData);
-			if (ambulance == null)
+			if (container == null)
 			{
 				BaseItem itemByScriptType = Singleton<Scene>.Instance.GetItemByScriptType(ItemScriptTypeConst.AMBULANCE_CONTAINER);
 				if (itemByScriptType != null)
 				{
-					ambulance = (AmbulanceContainerItem)itemByScriptType;
+					container = (AmbulanceContainerItem)itemByScriptType;
 				}
 			}
-			if (ambulance != null)
+			if (container != null)
 			{
-				ambulance.ChangeLampState();
+				container.ChangeLampState();
 			}
 		}
 	}
