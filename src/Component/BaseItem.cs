@@ -1,5 +1,6 @@
 using BasicScript.Component;
 using Game.Const;
+using Game.Constant;
 using Game.Manager;
 using Game.Main.Model;
 using Game.Main.View;
@@ -89,7 +90,7 @@ namespace Game.Component
 			archive.layer = layer;
 			archive.x = x;
 			archive.y = y;
-			if (!isInit && layer != 9)
+			if (!isInit && layer != (int)ItemLayerType.GROUND_BIG)
 			{
 				archive.mapId = Singleton<Scene>.Instance.GetMapId();
 			}
@@ -278,7 +279,7 @@ namespace Game.Component
 			isDrag = true;
 			isFalling = false;
 			dragOffset = transform.position - touchEventData.curPos + new Vector3(itemData.dragX, itemData.dragY);
-			if (archiveData.layer == 9)
+			if (archiveData.layer == (int)ItemLayerType.GROUND_BIG)
 			{
 				return;
 			}
@@ -703,7 +704,7 @@ namespace Game.Component
 		// the floor's id, so it comes back out there.
 		public void CheckCanPutOtherScene()
 		{
-			if (itemData.dontPutOtherScene && archiveData.layer == 9 && archiveData.mapId == 0)
+			if (itemData.dontPutOtherScene && archiveData.layer == (int)ItemLayerType.GROUND_BIG && archiveData.mapId == 0)
 			{
 				archiveData.mapId = Singleton<Scene>.Instance.GetMapId();
 			}

@@ -327,7 +327,7 @@ namespace Game.Main.View
                 ItemData itemData = null;
                 ItemArchiveData itemArchiveData = null;
                 int mapId = 0;
-                if (layer == 9)
+                if (layer == (int)ItemLayerType.GROUND_BIG)
                 {
                     // Box child names use the format "id,mapId,x,y". The index is the number left
                     // after removing "character" from the id.
@@ -449,7 +449,7 @@ namespace Game.Main.View
                     else
                     {
                         archiveData.index = model.GenerateItemIndex();
-                        if (layer == 9)
+                        if (layer == (int)ItemLayerType.GROUND_BIG)
                         {
                             model.storageboxData.Add(archiveData);
                         }
@@ -1462,7 +1462,7 @@ namespace Game.Main.View
         {
             // Layer 9 items belong to no map, so map id 0 is used, and they are also registered
             // with the box.
-            if (layer == 9)
+            if (layer == (int)ItemLayerType.GROUND_BIG)
             {
                 item.SetLayer(layer, 0);
                 SetItemParent(item);
@@ -1488,7 +1488,7 @@ namespace Game.Main.View
                 else
                     depthManager.AddToDistLayer(item.depthSystem, DepthType.Ahead);
             }
-            else if (item.archiveData.layer == 9)
+            else if (item.archiveData.layer == (int)ItemLayerType.GROUND_BIG)
             {
                 item.transform.SetParent(storageBox.itemTrans);
                 depthManager.AddToStorageBoxLayer(item.depthSystem, DepthType.Front);
@@ -1894,7 +1894,7 @@ namespace Game.Main.View
                         // Inside the box, only scriptType 1 items may be picked directly. Other
                         // box items are skipped so a touchable item further down can be taken
                         // instead.
-                        if (toucheItem.archiveData.layer == 9
+                        if (toucheItem.archiveData.layer == (int)ItemLayerType.GROUND_BIG
                             && toucheItem.itemData.scriptType != ItemScriptTypeConst.CHARACTER)
                         {
                             toucheItem = null;
@@ -1929,8 +1929,8 @@ namespace Game.Main.View
             if (toucheItem != null)
             {
                 // 处理收纳盒与场景层级物件的互斥交互
-                if ((toucheItem.archiveData.layer == 9 && toucheItem.itemData.scriptType != ItemScriptTypeConst.CHARACTER)
-                    || (touchEvtData.inSBArea && toucheItem.archiveData.layer != 9))
+                if ((toucheItem.archiveData.layer == (int)ItemLayerType.GROUND_BIG && toucheItem.itemData.scriptType != ItemScriptTypeConst.CHARACTER)
+                    || (touchEvtData.inSBArea && toucheItem.archiveData.layer != (int)ItemLayerType.GROUND_BIG))
                 {
                     toucheItem = null;
                 }
@@ -1939,7 +1939,7 @@ namespace Game.Main.View
                 {
                     // While the game is locked, box items cannot be picked up, though scene items
                     // still can.
-                    if (isLock && toucheItem.archiveData.layer == 9)
+                    if (isLock && toucheItem.archiveData.layer == (int)ItemLayerType.GROUND_BIG)
                     {
                         toucheItem = null;
                     }
@@ -2211,7 +2211,7 @@ namespace Game.Main.View
 
                 touchEvtData.selectItem.TouchUp(touchEvtData);
                 // A scene item released over the box area is passed to storageBox.RemoveItem.
-                if (touchEvtData.inSBArea && touchEvtData.selectItem.archiveData.layer != 9)
+                if (touchEvtData.inSBArea && touchEvtData.selectItem.archiveData.layer != (int)ItemLayerType.GROUND_BIG)
                 {
                     storageBox.RemoveItem(touchEvtData.selectItem, true);
                 }
